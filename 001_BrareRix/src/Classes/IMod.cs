@@ -1,0 +1,14 @@
+using Talvovik.Interact;
+
+namespace BrareRix.Classes 
+{
+	/// <summary>
+	/// A change that can be applied and later undone.
+	/// </summary>
+	public interface  IMod
+	{
+		void Apply();
+		
+		void Unapply();
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+
+namespace Talvovik.EntitySystem
+{
+    /// <summary>
+    /// One entity per name. The last entity indexed under a name replaces the first, so a duplicate
+    /// makes the name unfindable.
+    /// </summary>
+    public class IndexByString : IEntityIndex
+    {
+        private Dictionary<String, IEntity> index;
+
+        public IndexByString()
+        {
+            index = new Dictionary<String, IEntity>();
+        }
+
+        public void Index(IEntity entity)
+        {
+            // Indexing a name that is already present removes it rather than replacing it.
+            // Indexing the same entity twice leaves it out.
+            if (index.ContainsKey(entity.Name))
+            {
+                index.Remove(entity.Name);
+            }
+            else
+            {
+                index.Add(entity.Name, entity);
+            }
+        }
+
+        public void UnIndex(IEntity entity)
+        {
+            if (index.ContainsKey(entity.Name))
+            {
+                index.Remove(entity.Name);
+            }            
+        }
+
+        public IEntity Find(object key)
+        {
+            IEntity entity ;
+            // Only exact string keys match. Other key types return null.
+            if ((key.GetType() == typeof(String)) && (index.TryGetValue((String)key, out entity)))
+            {
+                return entity;
+            }
+            return null;
+        }
+        public ICollection<IEntity> FindAll(object key)
+        {
+            return null;
+        }
+
+        public ICollection<IEntity> All()
+        {
+            ICollection<IEntity> arr = new List<IEntity>(index.Values).AsReadOnly();
+
+            return arr;
+        }
+
+        public void Clear()
+        {
+            index.Clear();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SkinManager 
+{
+	public static string GetSkin()
+	{
+		return "Classic";
+	}
+}

@@ -1,0 +1,7 @@
+namespace Talvovik.Leaderboard
+{
+	public interface ILeaderBoardPublisher
+	{
+		void ReportScore(string board, long score);
+	}
+}
