@@ -1,7 +1,4 @@
 using UnityEngine;
-using BrareRix.GameScreen;
-using BrareRix.Squeleton;
-using BrareRix.Mechanics;
 using Talvovik.EntitySystem;
 using Talvovik.Mechanics;
 using BrareRix;

@@ -1,7 +1,6 @@
 	using UnityEngine;
 using Talvovik;
 using Talvovik.EntitySystem;
-using BrareRix.Squeleton;
 using BrareRix;
 
 

@@ -76,7 +76,7 @@ public class GalviliaPurchase : MonoBehaviour
         
         // En caso de éxito, procesamos la compra.
 
-        if (result == PurchaseManager.PurchaseResult.SUCCESS) {
+        if (result == PurchaseManager.PurchaseResult.OK) {
             // GalviliaPRO.
 
             if (productId == GalviliaPurchase.GalviliaProId) {

@@ -16,7 +16,7 @@ public class GameOverButtonBehaviour : MonoBehaviour
 
     void Start()
     {
-        if (StagePlay.gameResult == StagePlay.GAME_RESULTS.VICTORY) {
+        if (StagePlay.gameResult == StagePlay.GAME_RESULTS.LOSE) {
             botonPulsado = TextureManager.GetTranslatedTexture("EndScreen/GameOver/Buttons/endButtonTapPressed");
             botonNoPulsado = TextureManager.GetTranslatedTexture("EndScreen/GameOver/Buttons/endButtonTap");
 

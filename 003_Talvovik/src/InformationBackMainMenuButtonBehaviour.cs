@@ -9,7 +9,7 @@ public class InformationBackMainMenuButtonBehaviour : MonoBehaviour {
 	public Texture2D botonPulsado, botonNoPulsado;
 	
 	void Start () {
-		if (BrareRix.Systems.StagePlay.gameResult == BrareRix.Systems.StagePlay.GAME_RESULTS.VICTORY) {
+		if (BrareRix.Systems.StagePlay.gameResult == BrareRix.Systems.StagePlay.GAME_RESULTS.WIN) {
 			botonPulsado = TextureManager.GetTexture("MainScreen/Buttons/InfoButtonBackPress");
 			botonNoPulsado = TextureManager.GetTexture("MainScreen/Buttons/InfoButtonBack");
 			renderer.material.mainTexture = botonNoPulsado;

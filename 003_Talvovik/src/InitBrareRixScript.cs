@@ -1,7 +1,5 @@
 using UnityEngine;
 using BrareRix.Systems;
-using BrareRix.Base;
-using Talvovik.Controller;
 
 public class InitBrareRixScript : MonoBehaviour {
     public StageManager manager;

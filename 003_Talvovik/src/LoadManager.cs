@@ -5,7 +5,6 @@ using Talvovik.EntitySystem;
 using Talvovik.Mechanics;
 using BrareRix.Components;
 using BrareRix.Systems;
-using Talvovik.Controller;
 
 public class LoadManager {
 	private static LoaderSystem loader = new LoaderSystem();

@@ -10,9 +10,9 @@ public class NextLevelButtonBehaviour : MonoBehaviour
 	
 	void Start()
 	{
-        // Textures are loaded only when the stage result is GAME_PLAY; for any other result the
+        // Textures are loaded only when the stage result is WIN; for any other result the
         // material keeps its current texture until pressed.
-        if (StagePlay.gameResult == StagePlay.GAME_RESULTS.GAME_PLAY)
+        if (StagePlay.gameResult == StagePlay.GAME_RESULTS.WIN)
         {
             botonPulsado = TextureManager.GetTexture("MainScreen/Buttons/MainButtonPlayPressed");
             botonNoPulsado = TextureManager.GetTexture("MainScreen/Buttons/MainButtonPlay");

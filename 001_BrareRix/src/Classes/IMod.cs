@@ -1,4 +1,3 @@
-using Talvovik.Interact;
 
 namespace BrareRix.Classes 
 {

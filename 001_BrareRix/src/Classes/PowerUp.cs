@@ -26,7 +26,7 @@ namespace BrareRix.Classes {
         public OnPowerUpDeactivated onPowerUpDeactivated;
 
 
-		public enum ACTION_TRIGGER { ON_ATTACK, ON_ACTIVATE }
+		public enum ACTION_TRIGGER { ON_HERO_ATTACK, ON_ACTIVATE }
 		
 		/// <summary>
 		/// The icon parameter is not stored, and isActive starts false.

@@ -1,24 +1,8 @@
 using System;
 using UnityEngine;
 using Talvovik;
-using Talvovik.Units;
 using Talvovik.IO;
-using Talvovik.Components;
-using Talvovik.Utils;
 using Talvovik.EntitySystem;
-using Talvovik.Sound;
-using Talvovik.Screens;
-using Talvovik.Localization;
-using Talvovik.PropertySystem;
-using Talvovik.Interact;
-using Talvovik.Graph2D;
-using Talvovik.Graph2D.Components;
-using Talvovik.Graph2D.Events;
-using Talvovik.PathAnimator;
-using Talvovik.Pooling;
-using Talvovik.Particles;
-using Talvovik.ResourceLoader;
-using Talvovik.Scripting;
 
 
 namespace BrareRix.Systems

@@ -3,6 +3,8 @@ using UnityEngine;
 using Talvovik.EntitySystem;
 using BrareRix.Components;
 using BrareRix.Classes;
+using Talvovik.Mechanics;
+using PowerUp = BrareRix.Classes.PowerUp;
 
 namespace BrareRix.Systems
 {

@@ -71,8 +71,8 @@ namespace BrareRix.Achievement
 					RequirementSystem.check(
 						achievement,
 						heroStats,
-						ref processed,
-						ref progress
+						out processed,
+						out progress
 					);
 					OnProgress(achievement, new AchievementEventArgs(progress));
 				}
@@ -108,8 +108,8 @@ namespace BrareRix.Achievement
 						RequirementSystem.check(
 							achievement,
 							heroPowerRoot,
-							ref processed,
-							ref progress
+							out processed,
+							out progress
 						);
 						
 						OnProgress(achievement, new AchievementEventArgs(progress));
