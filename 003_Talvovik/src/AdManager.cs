@@ -7,6 +7,7 @@ public class AdManager {
 	
 	public static void Init() {
 		ChartBoostAndroid.init("YOUR_CHARTBOOST_APP_ID", "YOUR_CHARTBOOST_APP_SIGNATURE");
+		ChartBoostAndroid.didFailToLoadInterstitialEvent += didFailToLoadInterstitialEvent;
 	}
 	
 	public static void ShowAd(string location) {

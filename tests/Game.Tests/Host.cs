@@ -19,6 +19,7 @@ namespace Game.Tests
             FlurryAndroid.loggedEvents.Clear();
             FlurryAndroid.displayedAds.Clear();
             IABAndroid.AnswerPaidForTest(false);
+            BrareRix.Systems.StagePlay.onStageEnd = null;
 
             GameObject camera = new GameObject("Main Camera");
             camera.AddComponent<Camera>();
@@ -72,9 +73,10 @@ namespace Game.Tests
         /// <summary>A press and a release over a world point, a frame each.</summary>
         public static void Tap(Vector3 world)
         {
-            EngineHost.SetMouse(ScreenPoint(world), true);
+            Vector3 screen = ScreenPoint(world);
+            EngineHost.SetMouse(screen, true);
             EngineHost.RunFrame(Frame);
-            EngineHost.SetMouse(ScreenPoint(world), false);
+            EngineHost.SetMouse(screen, false);
             EngineHost.RunFrame(Frame);
         }
 

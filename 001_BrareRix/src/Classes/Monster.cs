@@ -9,6 +9,7 @@ namespace BrareRix.Classes {
 		public int hp;
 		public int monsterType;
 		public int damage;
+		public int xp;
         public double speed;
 		public Vector3 position = Vector3.zero;
 		public Matrix4x4 worldMatrix = Matrix4x4.identity;

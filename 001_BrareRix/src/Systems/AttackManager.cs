@@ -12,7 +12,8 @@ namespace BrareRix.Systems
         }
 
         /// <summary>
-        /// Removes monsters whose hp drops to zero or below and returns how many died.
+        /// Removes monsters whose hp drops to zero or below, gives the hero their xp and returns how
+        /// many died.
         /// </summary>
         public static int KillEnemiesInPosition(Vector3 clickedPos, int damage, Hero heroe, IList<Monster> monsters)
         {
@@ -31,6 +32,7 @@ namespace BrareRix.Systems
                     monsters[i].hp -= damage;
                     if (monsters[i].hp <= 0)
                     {
+                        heroe.ChangeExperience(monsters[i].xp);
                         // After RemoveAt the index is stepped back so the next monster is not
                         // skipped.
                         monsters.RemoveAt(i);

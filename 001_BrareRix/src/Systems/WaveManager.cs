@@ -138,6 +138,7 @@ namespace BrareRix.Systems
                     m.hp = mType.hp;
                     m.monsterType = monstersTypesTraductions[mType.id];
                     m.damage = mType.damage;
+                    m.xp = mType.xp;
                     m.speed = mType.speed;
                         
                     // Position the monster

@@ -27,6 +27,7 @@ namespace BrareRix.Achievement
 		{
 			List<IAchievementPublisher> available = new List<IAchievementPublisher>();
 			available.Add(GalviliaAchievementPublisher.Instance);
+			available.Add(GameCenterAchievementPublisher.Instance);
 			return available;
 		}
 		

@@ -1,17 +1,19 @@
 using System.Collections.Generic;
 using Talvovik.Leaderboard;
+using Talvovik.Achievement.Publishers;
 using Talvovik.EntitySystem;
 using Talvovik.Mechanics;
 
 namespace BrareRix.Leaderboard {
 public class LeaderBoardManager {
 	/// <summary>
-	/// The list is always empty, so sendScore reports to no publisher until this method adds some.
+	/// Built once when the class is first used; sendScore reports to every publisher in it.
 	/// </summary>
 	private static List<ILeaderBoardPublisher> publishers = GetPublishers();
 
 	private static List<ILeaderBoardPublisher> GetPublishers() {
 		List<ILeaderBoardPublisher> list = new List<ILeaderBoardPublisher>();
+		list.Add(GameCenterAchievementPublisher.Instance);
 		return list;
 	}
 	/// <summary>

@@ -66,6 +66,7 @@ namespace Talvovik.Achievement.Publishers
 				AchievementData achievementData = badge.Get<AchievementData>();
 				if (achievementData != null)
 				{
+					UnitySocial.ReportProgress(achievementData.GameCenterId, progress * 100, success => {});
 				}
 			}
 			else
@@ -87,6 +88,7 @@ namespace Talvovik.Achievement.Publishers
 		{
 			if(ready)
 			{
+				UnitySocial.ReportScore(score, board, success => {});
 			}
 		}
 		#endregion

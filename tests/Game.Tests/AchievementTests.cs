@@ -1,0 +1,82 @@
+using System.Linq;
+using BrareRix.Achievement;
+using Talvovik.EntitySystem;
+using Talvovik.Mechanics;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Jobs 10 and 11: achievements and leaderboards.</summary>
+    public class AchievementTests
+    {
+        private static IAchievement Reported(string id)
+        {
+            IAchievement[] reported = null;
+            Social.LoadAchievements(a => reported = a);
+            return reported.FirstOrDefault(a => a.id == id);
+        }
+
+        private static long LastScore(string board)
+        {
+            IScore[] scores = null;
+            Social.LoadScores(board, s => scores = s);
+            return scores.Last().value;
+        }
+
+        [Fact]
+        public void AStatChangeReportsProgressAndACompletedAchievementGivesItsRewardOnce()
+        {
+            Host.StartGame();
+            GalviliaAchievementPublisher.Instance.Clear();
+
+            Host.Stat("Kills").Value = 40;
+            Assert.Equal(40.0, Reported("kills_100").percentCompleted, 3);
+            Assert.Equal(50, Host.Stat("Coins").Value);
+
+            Host.Stat("Kills").Value = 120;
+            Assert.Equal(100.0, Reported("kills_100").percentCompleted, 3);
+            Assert.Equal(100, Host.Stat("Coins").Value);
+            Assert.Contains(GalviliaAchievementPublisher.Instance.CompletedAchievements, a => a.Name == "Kills100");
+
+            Host.Stat("Kills").Value = 130;
+            Assert.Equal(100, Host.Stat("Coins").Value);
+        }
+
+        [Fact]
+        public void ReachingALevelUnlocksTheLevelLockedPowerUp()
+        {
+            Host.StartGame();
+            IEntity owned = Host.Stats.FindChild("PowerUpAchievements").FindChild("Fireball2");
+            Host.Stat("Level").Value = 9;
+            Assert.Null(owned.Get<IStat>());
+            Host.Stat("Level").Value = 10;
+            Assert.NotNull(owned.Get<IStat>());
+            Assert.Contains(GalviliaAchievementPublisher.Instance.ObtainedRewards, r => r.Reward.Entity.Parent.Name == "Fireball2");
+        }
+
+        [Fact]
+        public void PowerUpAchievementsFollowTheirElementsCounters()
+        {
+            Host.StartGame();
+            Host.Stats.FindChild("PowerUpAchievements").FindChild("Heal").FindChild("TimesUsed").Get<IStat>().Value = 5;
+            Assert.Equal(50.0, Reported("heal_used_10").percentCompleted, 3);
+        }
+
+        [Fact]
+        public void LeaderboardsGetKillsLevelAndThePowerUpCountersOnChange()
+        {
+            Host.StartGame();
+            IEntity powers = Host.Stats.FindChild("PowerUpAchievements");
+            Host.Stat("Kills").Value = 77;
+            Host.Stat("Level").Value = 3;
+            powers.FindChild("Fireball").FindChild("EnemiesKilled").Get<IStat>().Value = 12;
+            powers.FindChild("Heal").FindChild("TimesUsed").Get<IStat>().Value = 4;
+            Assert.Equal(77, LastScore("grp.galvilia.totalkills"));
+            Assert.Equal(3, LastScore("grp.galvilia.totallevel"));
+            Assert.Equal(12, LastScore("grp.galvilia.fire"));
+            Assert.Equal(4, LastScore("grp.galvilia.heal"));
+        }
+    }
+}
