@@ -57,7 +57,8 @@ namespace Game.Tests
                 GameObject effect = EngineHost.Prefab(name);
                 effect.AddComponent<MeshRenderer>().materials = Materials(1);
                 KeyFrameAnimation animation = effect.AddComponent<KeyFrameAnimation>();
-                animation.numeroColumnas = animation.numeroFilas = animation.numeroFrames = animation.numeroRepeticiones = 1;
+                animation.numeroColumnas = animation.numeroFrames = 12;
+                animation.numeroFilas = animation.numeroRepeticiones = 1;
                 animation.velocidadAnimacion = 12f;
                 Child(effect, "Hit");
                 display.EffectList.Add(effect);
@@ -150,14 +151,25 @@ namespace Game.Tests
             for (int i = 0; i < 600 && manager.GetMonsterList().Count == 0; i++) EngineHost.RunFrame(Host.Frame);
         }
 
-        /// <summary>Taps where monsters are until none is left or the stage has ended.</summary>
+        /// <summary>Taps where monsters are, wave after wave, until the stage has ended.</summary>
         public static void KillAll(StageManager manager)
         {
-            for (int i = 0; i < 2000 && manager.GetMonsterList().Count > 0 && Application.loadedLevelName == "GameSceneWithBrareRix"; i++)
+            for (int i = 0; i < 20000 && Application.loadedLevelName == "GameSceneWithBrareRix"; i++)
             {
+                if (manager.GetMonsterList().Count == 0)
+                {
+                    EngineHost.RunFrame(Host.Frame);
+                    continue;
+                }
                 Monster monster = manager.GetMonsterList()[0];
                 Host.Tap(new Vector3(monster.position.x, monster.position.y, 0));
             }
+        }
+
+        /// <summary>Runs frames until the hero has died and the die dialog shows.</summary>
+        public static void UntilDead(InitBrareRixScript init)
+        {
+            for (int i = 0; i < 3000 && !init.DieDialog.active; i++) EngineHost.RunFrame(Host.Frame);
         }
     }
 }

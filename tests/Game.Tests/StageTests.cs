@@ -32,7 +32,6 @@ namespace Game.Tests
             Assert.True(manager.GetHero().GetKills() > 0);
 
             StageScene.KillAll(manager);
-            Host.RunFrames(2);
             Assert.Equal(StagePlay.GAME_RESULTS.WIN, StagePlay.gameResult);
             Assert.Equal("EndGameScene", Application.loadedLevelName);
             Assert.Equal(1, Host.Stat("Level").Value);
@@ -47,10 +46,7 @@ namespace Game.Tests
         {
             Host.StartGame();
             InitBrareRixScript init = StageScene.Play();
-            for (int i = 0; i < 3000 && !GameObject.Find("Gameplay").GetComponent<InitBrareRixScript>().DieDialog.active; i++)
-            {
-                EngineHost.RunFrame(Host.Frame);
-            }
+            StageScene.UntilDead(init);
             Assert.Equal(0, init.manager.GetHero().GetHealth());
             Assert.Equal(0, GameObject.Find("LifeText").GetComponent<UICounter>().Value);
             Assert.True(init.DieDialog.active);
