@@ -71,15 +71,10 @@ public class GalviliaDebugScreen : MonoBehaviour
 		GUI.Label (new Rect(0, lvl * buttonHeight, screenWidth/2, buttonHeight), "Clean Prefs", style);
 		if (GUI.Button(new Rect(0, (lvl+1) * buttonHeight, screenWidth/2, buttonHeight), "Clean"))
 		{
-			// Wipes saved prefs and entities, then reloads and saves fresh stats before returning
-			// to the menu.
+			// Wipes saved prefs and entities, then reloads the game data with fresh stats and saves
+			// them before returning to the menu.
 			PlayerPrefs.DeleteAll();
-			EntitySystem.Clear();
-			
-			LoaderSystem LS = new LoaderSystem ();
-			LS.AddType (typeof(IStat), typeof(BaseStat));
-			LS.AddType (typeof(ISelectedPowerUps), typeof(SelectedPowerUps));
-			LoadManager.LoadFromPlayerPrefs (LS);
+			LoadManager.LoadGameEntities();
 
 			// Saves the reloaded stats straight back, so the prefs hold a full stat set again.
 			LoadManager.SaveToPlayerPrefs(EntitySystem.FindEntity("Stats"));
