@@ -11,6 +11,7 @@ namespace Game.Tests
         public void TheMainScreenAdFallsBackToABottomBannerWhenTheInterstitialFailsAndOtherPlacesShowNothing()
         {
             Host.StartGame();
+            FlurryAndroid.displayedAds.Clear();
             AdManager.ShowAd("MainScreen");
             AdManager.ShowAd("LoseScreen");
             Assert.Equal(new[] { "MainScreen BANNER_BOTTOM 1000" }, FlurryAndroid.displayedAds);
