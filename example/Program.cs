@@ -11,23 +11,7 @@ public static class Program
     {
         EngineHost.Reset("LoaderScreen");
         Console.WriteLine("Scene loaded: " + Application.loadedLevelName);
-
-        GameObject camera = new GameObject("Main Camera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<InputManager>();
-
-        GameObject persistent = new GameObject("PersistentObject");
-        persistent.AddComponent<AudioSource>();
-        MusicManager music = persistent.AddComponent<MusicManager>();
-        foreach (string clip in new[] { "BSO 1", "BSO 2", "Level completed", "Game over" })
-        {
-            music.audioClipList.Add(new AudioClip { name = clip });
-        }
-        persistent.AddComponent<SceneManager>();
-        persistent.AddComponent<GalviliaPurchase>();
-        persistent.AddComponent<Analytics>();
-        persistent.AddComponent<AnalyticsAndPluginsManager>();
-
+        BuildLoaderScreen();
         new GameObject("LoadScreen").AddComponent<LoadScreenManager>();
 
         string scene = Application.loadedLevelName;
@@ -46,5 +30,25 @@ public static class Program
         Console.WriteLine("Coins: " + stats.FindChild("Coins").Get<IStat>().Value);
         Console.WriteLine("Kills: " + stats.FindChild("Kills").Get<IStat>().Value);
         return scene == "MainScreenGameScene" ? 0 : 1;
+    }
+
+    /// <summary>The loader screen's main camera and PersistentObject, as the scene would hold them.</summary>
+    public static void BuildLoaderScreen()
+    {
+        GameObject camera = new GameObject("Main Camera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<InputManager>();
+
+        GameObject persistent = new GameObject("PersistentObject");
+        persistent.AddComponent<AudioSource>();
+        MusicManager music = persistent.AddComponent<MusicManager>();
+        foreach (string clip in new[] { "BSO 1", "BSO 2", "Level completed", "Game over" })
+        {
+            music.audioClipList.Add(new AudioClip { name = clip });
+        }
+        persistent.AddComponent<SceneManager>();
+        persistent.AddComponent<GalviliaPurchase>();
+        persistent.AddComponent<Analytics>();
+        persistent.AddComponent<AnalyticsAndPluginsManager>();
     }
 }

@@ -11,8 +11,8 @@ namespace Game.Tests
     {
         public const float Frame = 1f / 60f;
 
-        /// <summary>A fresh process state, then the loader screen's objects and one frame, so every Start has run.</summary>
-        public static GameObject StartGame()
+        /// <summary>A fresh process state, then the loader screen's objects of the example and one frame, so every Start has run.</summary>
+        public static void StartGame()
         {
             EngineHost.Reset("LoaderScreen");
             PlayerPrefs.DeleteAll();
@@ -21,24 +21,8 @@ namespace Game.Tests
             IABAndroid.AnswerPaidForTest(false);
             BrareRix.Systems.StagePlay.onStageEnd = null;
 
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>();
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
-
-            GameObject persistent = new GameObject("PersistentObject");
-            persistent.AddComponent<AudioSource>();
-            MusicManager music = persistent.AddComponent<MusicManager>();
-            foreach (string clip in new[] { "BSO 1", "BSO 2", "Level completed", "Game over" })
-            {
-                music.audioClipList.Add(new AudioClip { name = clip });
-            }
-            persistent.AddComponent<SceneManager>();
-            persistent.AddComponent<GalviliaPurchase>();
-            persistent.AddComponent<Analytics>();
-            persistent.AddComponent<AnalyticsAndPluginsManager>();
+            Program.BuildLoaderScreen();
             EngineHost.RunFrame(Frame);
-            return persistent;
         }
 
         public static IEntity Stats { get { return EntitySystem.FindEntity("Stats"); } }
