@@ -26,7 +26,7 @@ public static class Program
         }
 
         IEntity stats = EntitySystem.FindEntity("Stats");
-        Console.WriteLine("Level: " + (stats.FindChild("Level").Get<IStat>().Value + 1));
+        Console.WriteLine("Level: " + stats.FindChild("Level").Get<IStat>().Value);
         Console.WriteLine("Coins: " + stats.FindChild("Coins").Get<IStat>().Value);
         Console.WriteLine("Kills: " + stats.FindChild("Kills").Get<IStat>().Value);
         return scene == "MainScreenGameScene" ? 0 : 1;
