@@ -21,13 +21,13 @@ namespace UnityEngine
         public Vector3(float x, float y) : this(x, y, 0f) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+        internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+        internal static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(SqrMagnitude(this)); } }
+        internal float magnitude { get { return (float)Math.Sqrt(SqrMagnitude(this)); } }
 
         public static float SqrMagnitude(Vector3 v) { return v.x * v.x + v.y * v.y + v.z * v.z; }
 
@@ -51,14 +51,15 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float w;
 
         public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
     }
 
     public struct Matrix4x4
     {
-        public float m00, m11, m22, m33, m03, m13, m23;
+        internal float m00, m11, m22, m33;
+        public float m03, m13, m23;
 
         public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
     }
@@ -72,7 +73,7 @@ namespace UnityEngine
         public float xMin { get { return x; } }
         public float yMin { get { return y; } }
 
-        public bool Contains(Vector2 point)
+        internal bool Contains(Vector2 point)
         {
             return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
         }
@@ -84,7 +85,7 @@ namespace UnityEngine
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
+        internal static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
     }
 
@@ -140,9 +141,9 @@ namespace UnityEngine
         public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
-    public enum SystemLanguage { Catalan, English, French, German, Spanish, Unknown }
+    public enum SystemLanguage { Catalan, English, French, Spanish }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute

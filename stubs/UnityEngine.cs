@@ -66,8 +66,6 @@ namespace UnityEngine
         internal bool destroyed;
         private readonly Transform ownTransform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
 
         internal GameObject(string name, bool asset)
@@ -341,7 +339,7 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
+        internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int index) { return children[index]; }
@@ -411,15 +409,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
-
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Collider : Component
     {
-        public bool enabled = true;
+        internal bool enabled = true;
     }
 
     /// <summary>The box of its transform's position and scale.</summary>
@@ -464,7 +459,7 @@ namespace UnityEngine
                     float distance;
                     if (box.enabled && box.Hit(ray, out distance) && distance < hitInfo.distance)
                     {
-                        hitInfo = new RaycastHit { collider = box, distance = distance, point = ray.origin + ray.direction * distance };
+                        hitInfo = new RaycastHit { collider = box, distance = distance };
                     }
                 }
             }
@@ -509,7 +504,7 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
+        internal Shader shader;
         public Texture mainTexture;
         public Vector2 mainTextureScale = new Vector2(1, 1);
         public Vector2 mainTextureOffset;
@@ -517,7 +512,7 @@ namespace UnityEngine
 
         public Material(Shader shader) { this.shader = shader; }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             shader = source.shader;
@@ -542,7 +537,7 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        public CombineInstance[] combined = new CombineInstance[0];
+        internal CombineInstance[] combined = new CombineInstance[0];
 
         public void CombineMeshes(CombineInstance[] combine) { combined = (CombineInstance[])combine.Clone(); }
     }
