@@ -40,9 +40,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go == null && obj is Component) go = ((Component)obj).gameObject;
-            if (go != null) go.DestroyNow();
+            ((GameObject)obj).DestroyNow();
         }
 
         public static void Destroy(Object obj, float t)
@@ -84,12 +82,15 @@ namespace UnityEngine
         public bool active
         {
             get { return activeSelf; }
-            set { ChangeActivation(new[] { this }, value); }
+            set { ChangeLive(transform, () => activeSelf = value); }
         }
 
         public void SetActiveRecursively(bool state)
         {
-            ChangeActivation(transform.SelfAndDescendants().Select(t => t.gameObject).ToArray(), state);
+            ChangeLive(transform, () =>
+            {
+                foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.activeSelf = state;
+            });
         }
 
         internal bool activeInHierarchy
@@ -149,11 +150,15 @@ namespace UnityEngine
             return EngineHost.objects.FirstOrDefault(go => go.name == name && go.live);
         }
 
-        private static void ChangeActivation(GameObject[] targets, bool state)
+        /// <summary>
+        /// Makes a change to activity or parenting, then sends Awake and OnEnable, or OnDisable, to
+        /// every object below the root whose running state it changed.
+        /// </summary>
+        internal static void ChangeLive(Transform root, Action change)
         {
-            List<GameObject> affected = targets[0].transform.SelfAndDescendants().Select(t => t.gameObject).ToList();
+            List<GameObject> affected = root.SelfAndDescendants().Select(t => t.gameObject).ToList();
             List<bool> before = affected.Select(go => go.live).ToList();
-            foreach (GameObject go in targets) go.activeSelf = state;
+            change();
             for (int i = 0; i < affected.Count; i++)
             {
                 if (affected[i].live != before[i]) affected[i].SendActivation(affected[i].live);
@@ -290,8 +295,7 @@ namespace UnityEngine
                 if (value == enabledFlag) return;
                 bool wasRunning = gameObject.live && enabledFlag;
                 enabledFlag = value;
-                if (gameObject.live && !awoken) { awoken = true; EngineHost.Send(this, "Awake"); }
-                if (gameObject.live && value) EngineHost.Send(this, "OnEnable");
+                if (gameObject.live && value) Activate(true);
                 if (wasRunning && !value) EngineHost.Send(this, "OnDisable");
             }
         }
@@ -325,17 +329,13 @@ namespace UnityEngine
             set
             {
                 Vector3 world = position;
-                List<Transform> affected = SelfAndDescendants().ToList();
-                List<bool> before = affected.Select(t => t.gameObject.live).ToList();
-                if (parentTransform != null) parentTransform.children.Remove(this);
-                parentTransform = value;
-                if (value != null) value.children.Add(this);
-                position = world;
-                for (int i = 0; i < affected.Count; i++)
+                GameObject.ChangeLive(this, () =>
                 {
-                    GameObject go = affected[i].gameObject;
-                    if (go.live != before[i]) go.SendActivation(go.live);
-                }
+                    if (parentTransform != null) parentTransform.children.Remove(this);
+                    parentTransform = value;
+                    if (value != null) value.children.Add(this);
+                });
+                position = world;
             }
         }
 
@@ -452,7 +452,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = new RaycastHit { distance = float.MaxValue };
-            foreach (GameObject go in EngineHost.objects.Where(o => o.live).ToArray())
+            foreach (GameObject go in EngineHost.objects.Where(o => o.live))
             {
                 foreach (BoxCollider box in go.components.OfType<BoxCollider>())
                 {
