@@ -29,6 +29,16 @@ namespace Game.Tests
 
         public static IStat Stat(string name) { return Stats.FindChild(name).Get<IStat>(); }
 
+        /// <summary>A scene's main camera with the InputManager, ten units in front of the play plane.</summary>
+        public static GameObject TouchCamera(float orthographicSize = 5f)
+        {
+            GameObject camera = new GameObject("Main Camera");
+            camera.AddComponent<Camera>().orthographicSize = orthographicSize;
+            camera.AddComponent<InputManager>();
+            camera.transform.position = new Vector3(0, 0, -10);
+            return camera;
+        }
+
         /// <summary>An object with a box collider and an InputBehaviour, then the scripts given, in order.</summary>
         public static GameObject Button(string name, Vector3 position, params Type[] scripts)
         {

@@ -6,21 +6,12 @@ namespace Game.Tests
     /// <summary>Job 14: the information list, the credits and sharing.</summary>
     public class InformationTests
     {
-        private static GameObject Camera()
-        {
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>().orthographicSize = 20f;
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
-            return camera;
-        }
-
         [Fact]
         public void TheInformationRowsScrollWhenARowIsDragged()
         {
             Host.StartGame();
             GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("InformationScene");
-            Camera();
+            Host.TouchCamera(20f);
             GameObject list = new GameObject("InfoList");
             GameObject touch = StageScene.Child(list, "TouchArea");
             touch.AddComponent<BoxCollider>();
@@ -61,7 +52,7 @@ namespace Game.Tests
         public void TheCreditsScrollAndLoopAndTheLogoAndTheShareButtonOpenTheirAddresses()
         {
             Host.StartGame();
-            Camera();
+            Host.TouchCamera(20f);
             GameObject credits = new GameObject("Credits");
             credits.AddComponent<CreditsDisplacement>().scrollSpeed = 30f;
             Host.RunFrames(60);

@@ -23,10 +23,7 @@ namespace Game.Tests
         public void ThePressedObjectAndItsParentGetDownDragUpClickAndDropAndTheObjectBehindGetsNothing()
         {
             EngineHost.Reset("Test");
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>().orthographicSize = 10f;
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
+            GameObject camera = Host.TouchCamera(10f);
             GameObject front = Host.Button("Front", new Vector3(0, 0, 0));
             front.transform.localScale = new Vector3(4, 4, 1);
             GameObject behind = Host.Button("Behind", new Vector3(0, 0, 5));

@@ -10,13 +10,7 @@ namespace Game.Tests
     {
         private static string TapButton(Type script)
         {
-            if (Camera.main == null)
-            {
-                GameObject camera = new GameObject("Main Camera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<InputManager>();
-                camera.transform.position = new Vector3(0, 0, -10);
-            }
+            if (Camera.main == null) Host.TouchCamera();
             Host.Button("Button", Vector3.zero, script);
             EngineHost.RunFrame(Host.Frame);
             Host.Tap(Vector3.zero);

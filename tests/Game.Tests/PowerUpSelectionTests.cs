@@ -14,10 +14,7 @@ namespace Game.Tests
         /// <summary>The selection scene's objects; the list is built when PowerUpWindowManager is switched on.</summary>
         private static void BuildSelectionScreen()
         {
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>().orthographicSize = 50f;
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
+            Host.TouchCamera(50f);
             foreach (string text in new[] { "Description", "SelectedPowerUpsDescription", "PlayerCoins" }) new GameObject(text).AddComponent<TextMesh>();
             foreach (string counter in new[] { "PowerUpCounter", "PowerUpCounterShadow" })
             {

@@ -8,10 +8,7 @@ namespace Game.Tests
     {
         private static void TapBuyCoins(string sku)
         {
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>();
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
+            Host.TouchCamera();
             Host.Button("BuyCoins", Vector3.zero, typeof(BuyCoinsButtonBehaviour)).GetComponent<BuyCoinsButtonBehaviour>().sku = sku;
             Host.Tap(Vector3.zero);
         }

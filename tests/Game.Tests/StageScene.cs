@@ -19,10 +19,7 @@ namespace Game.Tests
 
         public static InitBrareRixScript Build()
         {
-            GameObject camera = new GameObject("Main Camera");
-            camera.AddComponent<Camera>().orthographicSize = 50f;
-            camera.AddComponent<InputManager>();
-            camera.transform.position = new Vector3(0, 0, -10);
+            Host.TouchCamera(50f);
 
             foreach (string counter in new[] { "LifeText", "KillsText", "EnemiesLeftText", "CoinsText" })
             {
@@ -55,21 +52,13 @@ namespace Game.Tests
             foreach (string name in new[] { "Base", "Fireball", "Fireball2", "Shield", "Heal", "Heal2", "Slow", "WrathOfGod", "DivineRage" })
             {
                 GameObject effect = EngineHost.Prefab(name);
-                effect.AddComponent<MeshRenderer>().materials = Materials(1);
-                KeyFrameAnimation animation = effect.AddComponent<KeyFrameAnimation>();
-                animation.numeroColumnas = animation.numeroFrames = 12;
-                animation.numeroFilas = animation.numeroRepeticiones = 1;
-                animation.velocidadAnimacion = 12f;
+                Animate(effect);
                 Child(effect, "Hit");
                 display.EffectList.Add(effect);
             }
             GameObject restart = Child(effects, "WrathOfGodRestartGame");
             restart.active = false;
-            restart.AddComponent<MeshRenderer>().materials = Materials(1);
-            KeyFrameAnimation restartAnimation = restart.AddComponent<KeyFrameAnimation>();
-            restartAnimation.numeroColumnas = restartAnimation.numeroFrames = 12;
-            restartAnimation.numeroFilas = restartAnimation.numeroRepeticiones = 1;
-            restartAnimation.velocidadAnimacion = 12f;
+            Animate(restart);
             restart.AddComponent<ContinueGameLogic>();
 
             GameObject gameplay = new GameObject("Gameplay");
@@ -136,6 +125,16 @@ namespace Game.Tests
             child.transform.parent = parent.transform;
             child.transform.localPosition = Vector3.zero;
             return child;
+        }
+
+        /// <summary>A one-second key-frame animation of 12 frames, as the effects play.</summary>
+        private static void Animate(GameObject effect)
+        {
+            effect.AddComponent<MeshRenderer>().materials = Materials(1);
+            KeyFrameAnimation animation = effect.AddComponent<KeyFrameAnimation>();
+            animation.numeroColumnas = animation.numeroFrames = 12;
+            animation.numeroFilas = animation.numeroRepeticiones = 1;
+            animation.velocidadAnimacion = 12f;
         }
 
         public static Material[] Materials(int count)
