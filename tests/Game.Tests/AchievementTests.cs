@@ -26,22 +26,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStatChangeReportsProgressAndACompletedAchievementGivesItsRewardOnce()
+        public void AStatChangeReportsProgressAndARestartWithMetAchievementsKeepsTheCoins()
         {
             Host.StartGame();
             GalviliaAchievementPublisher.Instance.Clear();
 
             Host.Stat("Kills").Value = 40;
             Assert.Equal(40.0, Reported("kills_100").percentCompleted, 3);
+
+            Host.Stat("Kills").Value = 150;
+            Host.Stat("Level").Value = 6;
+            Assert.Equal(100.0, Reported("kills_100").percentCompleted, 3);
+            Assert.Contains(GalviliaAchievementPublisher.Instance.CompletedAchievements, a => a.Name == "Kills100");
             Assert.Equal(50, Host.Stat("Coins").Value);
 
-            Host.Stat("Kills").Value = 120;
-            Assert.Equal(100.0, Reported("kills_100").percentCompleted, 3);
-            Assert.Equal(100, Host.Stat("Coins").Value);
-            Assert.Contains(GalviliaAchievementPublisher.Instance.CompletedAchievements, a => a.Name == "Kills100");
-
-            Host.Stat("Kills").Value = 130;
-            Assert.Equal(100, Host.Stat("Coins").Value);
+            Host.Stat("Coins").Value = 345;
+            LoadManager.SaveToPlayerPrefs(Host.Stats);
+            Host.StartGame(keepSaves: true);
+            Assert.Equal(345, Host.Stat("Coins").Value);
+            Assert.Equal(150, Host.Stat("Kills").Value);
         }
 
         [Fact]

@@ -11,11 +11,11 @@ namespace Game.Tests
     {
         public const float Frame = 1f / 60f;
 
-        /// <summary>A fresh process state, then the loader screen's objects of the example and one frame, so every Start has run.</summary>
-        public static void StartGame()
+        /// <summary>A fresh process state, saves kept if asked, then the loader screen's objects of the example and one frame, so every Start has run.</summary>
+        public static void StartGame(bool keepSaves = false)
         {
             EngineHost.Reset("LoaderScreen");
-            PlayerPrefs.DeleteAll();
+            if (!keepSaves) PlayerPrefs.DeleteAll();
             FlurryAndroid.loggedEvents.Clear();
             FlurryAndroid.displayedAds.Clear();
             IABAndroid.AnswerPaidForTest(false);

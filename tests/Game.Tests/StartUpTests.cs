@@ -73,19 +73,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void VersionUpdaterUpdatesAnOldSaveAndLeavesACurrentOne()
+        public void AStartUpdatesASaveWithoutVersionAndLeavesACurrentOne()
         {
-            Host.StartGame();
-            Assert.False(VersionUpdater.UpdateVersion());
-
-            Host.Stat("Version").Value = 110;
-            Host.Stat("Level").Value = 7;
-            Host.Stats.FindChild("PowerUpsUsed").Get<ISelectedPowerUps>().PowerUps = new[] { "Heal", "Slow", "", "" };
-            Assert.True(VersionUpdater.UpdateVersion());
+            PlayerPrefs.SetString("GameStats", "{\"id\":\"Stats\",\"childs\":[{\"id\":\"Level\",\"components\":{\"IStat\":{\"Value\":7}}}," +
+                "{\"id\":\"Coins\",\"components\":{\"IStat\":{\"Value\":999}}}," +
+                "{\"id\":\"PowerUpsUsed\",\"components\":{\"ISelectedPowerUps\":{\"PowerUps\":[\"Heal\",\"Slow\",\"\",\"\"]}}}]}");
+            Host.StartGame(keepSaves: true);
 
             Assert.Equal(120, Host.Stat("Version").Value);
             Assert.Equal(120, Host.Stat("Coins").Value);
             Assert.Equal(new[] { "Heal", "Slow", "", "", "", "" }, Host.Stats.FindChild("PowerUpsUsed").Get<ISelectedPowerUps>().PowerUps);
+
+            Host.Stat("Coins").Value = 999;
+            Assert.False(VersionUpdater.UpdateVersion());
+            Assert.Equal(999, Host.Stat("Coins").Value);
         }
     }
 }
