@@ -56,7 +56,7 @@ public class MainStageScreen : MonoBehaviour {
 		{
 			// Only the disabled case touches MusicManager; when music is enabled its state is left
 			// as it is.
-			GetComponent<MusicManager>().EnableMusic(false);
+			GameObject.Find("PersistentObject").GetComponent<MusicManager>().EnableMusic(false);
 			GameObject.Find("MusicButton").GetComponent<MusicOptionButtonBehaviour>().EnableDisplay(false);
 		}
 	}

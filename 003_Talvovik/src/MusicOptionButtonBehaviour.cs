@@ -52,19 +52,6 @@ public class MusicOptionButtonBehaviour : MonoBehaviour
     {
         // The texture on release reflects the music state as changed in OnDown.
         EnableDisplay(GameObject.Find("PersistentObject").GetComponent<MusicManager>().enabledMusic);
-
-        // Every release also flips sound effects: volume 1 turns them off, any other value turns
-        // them on.
-        if (SoundPlayer.AudioVolume == 1)
-        {
-            EnableFX(false);
-        }
-        else
-        {
-            EnableFX(true);
-        }
-
-        
     }
 
     public void EnableDisplay(bool enabled)

@@ -64,19 +64,17 @@ public class SceneManager : MonoBehaviour
 
 	private void ConfigureSound()
 	{
+		//Music follows its own setting, sound effects the SFX one
+		GameObject.Find("PersistentObject").GetComponent<MusicManager>().EnableMusic(
+			EntitySystem.FindEntity("Stats").FindChild("MusicEnabled").Get<IStat>().Value != 0);
+
 		if(EntitySystem.FindEntity("Stats").FindChild("SFXEnabled").Get<IStat>().Value == 0)
 		{
-			//Disable sound transitions
-			GameObject.Find("PersistentObject").GetComponent<MusicManager>().EnableMusic(false);
-			
 			//Setting audiovolume to 0, so every sound will be disabled (except music)
 			SoundPlayer.AudioVolume = 0f;
 		}
 		else
 		{
-			//Enable sound transitions
-			GameObject.Find("PersistentObject").GetComponent<MusicManager>().EnableMusic(true);
-			
 			//Setting audiovolume to 1, so every sound will be enabled
 			SoundPlayer.AudioVolume = 1;
 		}

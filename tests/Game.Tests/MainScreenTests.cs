@@ -49,12 +49,28 @@ namespace Game.Tests
             Host.Tap(new Vector3(10, 10, 0));
             Assert.False(GameObject.Find("PersistentObject").GetComponent<MusicManager>().enabledMusic);
             Assert.False(GameObject.Find("PersistentObject").GetComponent<AudioSource>().isPlaying);
-            Host.Tap(new Vector3(-10, 10, 0));
             Assert.Equal(1f, SoundPlayer.AudioVolume);
-
-            LoadManager.LoadGameEntities();
-            Assert.Equal(0, Host.Stat("MusicEnabled").Value);
             Assert.Equal(1, Host.Stat("SFXEnabled").Value);
+
+            Host.StartGame(keepSaves: true);
+            Assert.False(GameObject.Find("PersistentObject").GetComponent<AudioSource>().isPlaying);
+            BuildMainScreen();
+            Assert.Equal(0, Host.Stat("MusicEnabled").Value);
+            Assert.Equal(1f, SoundPlayer.AudioVolume);
+        }
+
+        [Fact]
+        public void SoundEffectsOffLeaveTheMusicOnAfterARestart()
+        {
+            Host.StartGame();
+            BuildMainScreen();
+            Host.Tap(new Vector3(-10, 10, 0));
+            Assert.Equal(0f, SoundPlayer.AudioVolume);
+
+            Host.StartGame(keepSaves: true);
+            Assert.Equal(0f, SoundPlayer.AudioVolume);
+            Assert.True(GameObject.Find("PersistentObject").GetComponent<AudioSource>().isPlaying);
+            Assert.Equal(1, Host.Stat("MusicEnabled").Value);
         }
     }
 }
