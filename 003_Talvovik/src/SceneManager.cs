@@ -103,6 +103,7 @@ public class SceneManager : MonoBehaviour
 		{
 			currentStage = GameLogic.PrepareGame();
 			GalviliaAchievementPublisher.Instance.Clear();
+			StagePlay.onStageEnd -= EndGame;
 			StagePlay.onStageEnd += EndGame;
 			this.GetComponent<MusicManager>().ChangeMusicTo("BSO 2", 1f, true);
 		}

@@ -97,6 +97,11 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal(57, Host.Stat("Coins").Value);
             Assert.Equal(0, Host.Stat("Level").Value);
+
+            int ends = 0;
+            GameObject.Find("PersistentObject").GetComponent<SceneManager>().onSceneChanged += scene => { if (scene == "EndGameScene") ends++; };
+            StageScene.KillAll(StageScene.Play().manager);
+            Assert.Equal(1, ends);
         }
 
         [Fact]
