@@ -77,6 +77,7 @@ public class GalviliaPurchase : MonoBehaviour
         // En caso de éxito, procesamos la compra.
 
         if (result == PurchaseManager.PurchaseResult.OK) {
+            int coinsBefore = EntitySystem.FindEntity("Stats").FindChild("Coins").Get<IStat>().Value;
             // GalviliaPRO.
 
             if (productId == GalviliaPurchase.GalviliaProId) {
@@ -107,8 +108,7 @@ public class GalviliaPurchase : MonoBehaviour
                 Application.LoadLevel (Application.loadedLevelName);
             }// compras en el menu principal
             else if(Application.loadedLevelName == "GameSceneWithBrareRix") {
-                int coins = EntitySystem.FindEntity("Stats").FindChild("Coins").Get<IStat>().Value - 
-                            GameObject.Find("Gameplay").GetComponent<InitBrareRixScript>().manager.GetHero().GetCoins();
+                int coins = EntitySystem.FindEntity("Stats").FindChild("Coins").Get<IStat>().Value - coinsBefore;
 
                 GameObject.Find ("Gameplay").GetComponent<InitBrareRixScript>().manager.GetHero().ChangeCoins(coins);
             }

@@ -48,9 +48,10 @@ namespace Game.Tests
         {
             Host.StartGame();
             InitBrareRixScript init = StageScene.Play();
+            init.manager.GetHero().ChangeCoins(-26);
             IABAndroid.AnswerPaidForTest(true);
             PurchaseManager.Purchase("com.bravano.galvilia.product.450coins");
-            Assert.Equal(650, init.manager.GetHero().GetCoins());
+            Assert.Equal(624, init.manager.GetHero().GetCoins());
             Assert.Equal("GameSceneWithBrareRix", Application.loadedLevelName);
         }
     }
