@@ -18,9 +18,9 @@ public class UIAchievementsListDisplay : MonoBehaviour {
 		badges = GalviliaAchievementPublisher.Instance.Achievements;
         currentPage = 1;
         this.SetAchievementsPage(currentPage);
-        // Rounding, not ceiling: 13 badges at 6 per page give 2.17, so 2 pages and the 13th badge
-        // is never shown on a page of its own.
-        lastPage = (int)Mathf.Round((badges.Length / (float)achievementsPerPage));
+        // Ceiling: 13 badges at 6 per page give 2.17, so 3 pages and the 13th badge is shown on a
+        // page of its own.
+        lastPage = (int)Mathf.Ceil((badges.Length / (float)achievementsPerPage));
         GameObject.Find("PageNumber").GetComponent<TextMesh>().text = "1/" + lastPage.ToString();
 	}
 

@@ -81,5 +81,41 @@ namespace Game.Tests
             Assert.Equal(12, LastScore("grp.galvilia.fire"));
             Assert.Equal(4, LastScore("grp.galvilia.heal"));
         }
+
+        [Fact]
+        public void TheAchievementsScreenShowsTheBadgesInPagesAndItsArrowsStopAtTheEnds()
+        {
+            Host.StartGame();
+            Host.TouchCamera();
+            GameObject badge = EngineHost.Prefab("Achievement");
+            foreach (string text in new[] { "Title", "TitleShadow", "Description" }) StageScene.Child(badge, text).AddComponent<TextMesh>();
+            StageScene.Child(badge, "AchievementIcon").AddComponent<MeshRenderer>().materials = StageScene.Materials(2);
+            TextMesh pageNumber = new GameObject("PageNumber").AddComponent<TextMesh>();
+            GameObject window = Host.Button("PowerUpWindowManager", new Vector3(0, 20, 0), typeof(UIAchievementsListDisplay));
+            window.GetComponent<UIAchievementsListDisplay>().achievementsPrefab = badge;
+            window.GetComponent<UIAchievementsListDisplay>().AchievementsList = EngineHost.Prefab("AchievementsList");
+            GameObject left = Host.Button("ArrowButtonLeft", new Vector3(-3, 0, 0), typeof(ChangeAchievementsPageBehaviour));
+            GameObject right = Host.Button("ArrowButtonRight", new Vector3(3, 0, 0), typeof(ChangeAchievementsPageBehaviour));
+            foreach (GameObject arrow in new[] { left, right })
+            {
+                ChangeAchievementsPageBehaviour change = arrow.GetComponent<ChangeAchievementsPageBehaviour>();
+                change.leftArrow = left;
+                change.rightArrow = right;
+                change.increasement = arrow == left ? -1 : 1;
+            }
+            EngineHost.RunFrame(Host.Frame);
+            Assert.Equal("1/2", pageNumber.text);
+            Assert.Equal(6, GameObject.Find("AchievementsList(Clone)").transform.childCount);
+            Assert.False(left.active);
+
+            Host.Tap(right.transform.position);
+            Assert.Equal("2/2", pageNumber.text);
+            Assert.Equal(1, GameObject.Find("AchievementsList(Clone)").transform.childCount);
+            Assert.False(right.active);
+            Host.Tap(left.transform.position);
+            Assert.Equal("1/2", pageNumber.text);
+            Assert.True(right.active);
+            Assert.False(left.active);
+        }
     }
 }
