@@ -42,9 +42,8 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		
 		lifeTime -= Time.deltaTime;
 		
-		// Hides the object only when index equals totalCells exactly; a frame jump past it keeps
-		// it visible.
-		if (index == totalCells)
+		// Hides the object once index reaches totalCells, also when a frame jumps past it.
+		if (index >= totalCells)
 		{
 			// Deactivating triggers OnEnable again on reuse, restarting lifeTime and the frame
 			// count.

@@ -33,7 +33,6 @@ namespace Game.Tests
             orcs.transform.localPosition = new Vector3(40, 0, 0);
             MovingTextures moving = Add<MovingTextures>("Moving");
             AnimatedTextureExtendedUV animated = Add<AnimatedTextureExtendedUV>("Animated");
-            animated.fps = 6;
             KeyFrameAnimation keyFrames = Add<KeyFrameAnimation>("KeyFrames");
             keyFrames.numeroColumnas = 4;
             keyFrames.numeroFilas = 2;
