@@ -9,8 +9,8 @@ public class GalviLiaDebug : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		actualScene = "MainScreenGameScene";
-		// Start requires Camera.main to carry a SceneManager.
-		Camera.main.GetComponent<SceneManager>().onSceneChanged += SetSceneName;
+		// Listens to the game's SceneManager, on PersistentObject.
+		GameObject.Find("PersistentObject").GetComponent<SceneManager>().onSceneChanged += SetSceneName;
 	}
 	
 	// Update is called once per frame

@@ -75,6 +75,8 @@ public class GalviliaDebugScreen : MonoBehaviour
 			// them before returning to the menu.
 			PlayerPrefs.DeleteAll();
 			LoadManager.LoadGameEntities();
+			AchievementManager.init();
+			BrareRix.Leaderboard.LeaderBoardManager.init();
 
 			// Saves the reloaded stats straight back, so the prefs hold a full stat set again.
 			LoadManager.SaveToPlayerPrefs(EntitySystem.FindEntity("Stats"));

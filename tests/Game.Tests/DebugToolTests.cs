@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Talvovik.EntitySystem;
 using Talvovik.Mechanics;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 namespace Game.Tests
@@ -34,9 +35,13 @@ namespace Game.Tests
             GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("MainScreenGameScene");
             GameObject camera = new GameObject("Main Camera");
             camera.AddComponent<Camera>();
-            camera.AddComponent<SceneManager>().enabled = false;
             camera.AddComponent<GalviLiaDebug>();
             EngineHost.RunFrame(Host.Frame);
+            SceneManager scenes = GameObject.Find("PersistentObject").GetComponent<SceneManager>();
+            scenes.onSceneChanged("CreditsScene");
+            PressGui(10, 10);
+            Assert.Equal("MainScreenGameScene", Application.loadedLevelName);
+            scenes.onSceneChanged("MainScreenGameScene");
             PressGui(10, 10);
             Assert.Equal("DebugScene", Application.loadedLevelName);
             Assert.Null(Camera.main);
@@ -60,6 +65,11 @@ namespace Game.Tests
             Assert.Equal(50, Host.Stat("Coins").Value);
             Assert.Equal(0, Host.Stat("Purchased").Value);
             Assert.Equal("Play", TextManager.GetTranslatedText("Play"));
+            Assert.NotNull(EntitySystem.FindEntity("AchievementsHeroStats"));
+            Host.Stat("Kills").Value = 9;
+            IScore[] scores = null;
+            Social.LoadScores("grp.galvilia.totalkills", s => scores = s);
+            Assert.Equal(9, scores[scores.Length - 1].value);
         }
 
         [Fact]
