@@ -40,6 +40,9 @@ namespace Game.Tests
             again.Load(json);
             Assert.Equal(9, EntitySystem.FindEntity("Hero").FindChild("Gold").Get<IStat>().Value);
             Assert.Equal("Heal", EntitySystem.FindEntity("Hero").FindChild("Slots").Get<ISelectedPowerUps>().PowerUps[0]);
+
+            again.Load("[{\"id\":\"Chest\",\"childs\":[{\"id\":\"Gold\",\"components\":{\"IStat\":{\"Value\":3}}}]}]");
+            Assert.Equal(3, EntitySystem.FindEntity("Gold").Get<IStat>().Value);
         }
     }
 }

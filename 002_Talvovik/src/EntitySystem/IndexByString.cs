@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace Talvovik.EntitySystem
 {
     /// <summary>
-    /// One entity per name. The last entity indexed under a name replaces the first, so a duplicate
-    /// makes the name unfindable.
+    /// One entity per name. The last entity indexed under a name replaces the one before.
     /// </summary>
     public class IndexByString : IEntityIndex
     {
@@ -18,11 +17,10 @@ namespace Talvovik.EntitySystem
 
         public void Index(IEntity entity)
         {
-            // Indexing a name that is already present removes it rather than replacing it.
-            // Indexing the same entity twice leaves it out.
+            // Indexing a name that is already present replaces the entity registered under it.
             if (index.ContainsKey(entity.Name))
             {
-                index.Remove(entity.Name);
+                index[entity.Name] = entity;
             }
             else
             {
