@@ -18,14 +18,7 @@ namespace Talvovik.EntitySystem
         public void Index(IEntity entity)
         {
             // Indexing a name that is already present replaces the entity registered under it.
-            if (index.ContainsKey(entity.Name))
-            {
-                index[entity.Name] = entity;
-            }
-            else
-            {
-                index.Add(entity.Name, entity);
-            }
+            index[entity.Name] = entity;
         }
 
         public void UnIndex(IEntity entity)
