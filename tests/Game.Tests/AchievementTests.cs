@@ -18,7 +18,7 @@ namespace Game.Tests
             return reported.FirstOrDefault(a => a.id == id);
         }
 
-        private static long LastScore(string board)
+        internal static long LastScore(string board)
         {
             IScore[] scores = null;
             Social.LoadScores(board, s => scores = s);

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Talvovik.EntitySystem;
 using Talvovik.Mechanics;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using Xunit;
 
 namespace Game.Tests
@@ -67,9 +66,7 @@ namespace Game.Tests
             Assert.Equal("Play", TextManager.GetTranslatedText("Play"));
             Assert.NotNull(EntitySystem.FindEntity("AchievementsHeroStats"));
             Host.Stat("Kills").Value = 9;
-            IScore[] scores = null;
-            Social.LoadScores("grp.galvilia.totalkills", s => scores = s);
-            Assert.Equal(9, scores[scores.Length - 1].value);
+            Assert.Equal(9, AchievementTests.LastScore("grp.galvilia.totalkills"));
         }
 
         [Fact]

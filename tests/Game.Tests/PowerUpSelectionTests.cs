@@ -11,9 +11,12 @@ namespace Game.Tests
     {
         private static readonly Vector3 BuyButtonPosition = new Vector3(2.47f, 29.74f, -5.28f);
 
-        /// <summary>The selection scene's objects; the list is built when PowerUpWindowManager is switched on.</summary>
-        private static void BuildSelectionScreen()
+        /// <summary>A start at stored level 5, then the selection scene and its objects; the list is built when PowerUpWindowManager is switched on.</summary>
+        private static void OpenSelectionScreen()
         {
+            Host.StartGame();
+            Host.Stat("Level").Value = 5;
+            GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("PowerUpSelectionScene");
             Host.TouchCamera(50f);
             foreach (string text in new[] { "Description", "SelectedPowerUpsDescription", "PlayerCoins" }) new GameObject(text).AddComponent<TextMesh>();
             foreach (string counter in new[] { "PowerUpCounter", "PowerUpCounterShadow" })
@@ -74,10 +77,7 @@ namespace Game.Tests
         [Fact]
         public void OwnedBuyableAndLevelLockedPowerUpsAreListedSelectedAndBought()
         {
-            Host.StartGame();
-            Host.Stat("Level").Value = 5;
-            GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("PowerUpSelectionScene");
-            BuildSelectionScreen();
+            OpenSelectionScreen();
 
             foreach (string owned in new[] { "Fireball", "Shield", "Heal", "Slow" }) Assert.False(Entry(owned).isPurchaseable);
             Assert.True(Entry("WrathOfGod").isPurchaseable);
@@ -111,10 +111,7 @@ namespace Game.Tests
         [Fact]
         public void ASlotIsBoughtForCoinsAndAShortPurchaseOpensTheBuyCoinsPopUp()
         {
-            Host.StartGame();
-            Host.Stat("Level").Value = 5;
-            GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("PowerUpSelectionScene");
-            BuildSelectionScreen();
+            OpenSelectionScreen();
             Assert.Equal("100", GameObject.Find("SlotPrice(Clone)").GetComponent<TextMesh>().text);
             Host.Stat("Coins").Value = 50;
 
