@@ -101,8 +101,9 @@ public class UIStageManager
             powerUpsGameObject.transform.localPosition = new Vector3(powerUpsGameObject.transform.localPosition.x + 1.9f, powerUpsGameObject.transform.localPosition.y, powerUpsGameObject.transform.localPosition.z);
         }
         GameObject[] powerUpObjects = new GameObject[powerUpSlotsToUse];
-        // Slot i lines up with selected power-up i, but powerUpObjects holds only the filled
-        // count, so a gap before a later filled slot would index past the end.
+        // Slot i lines up with selected power-up i; powerUpObjects packs the filled slots in
+        // order, as the power-up manager packs its power-ups.
+        int filledSlot = 0;
         for (int i = 0; i < powerUpsGameObject.transform.childCount; i++)
 		{
 			powerUpObject = powerUpsGameObject.transform.FindChild("Slot" + i).gameObject;
@@ -110,7 +111,7 @@ public class UIStageManager
             {
                 powerUpObject.renderer.materials[1].mainTexture = TextureManager.GetTexture("GameScreen/Icons/" + manager.GetSelectedPowerUpByIndex(i).icon);
                 powerUpObject.GetComponent<PowerUpButtonBehaviour>().PowerUpName = manager.GetSelectedPowerUpByIndex(i).name;
-                powerUpObjects[i] = powerUpObject;
+                powerUpObjects[filledSlot++] = powerUpObject;
             }
             else
             {

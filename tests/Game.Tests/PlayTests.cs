@@ -107,8 +107,14 @@ namespace Game.Tests
         [Fact]
         public void ADeadHeroContinuesForCoinsWithTheContinueAttackAndIsOfferedCoinsWhenShort()
         {
-            InitBrareRixScript init = PlayLevel(0);
+            Host.StartGame();
+            Host.Stat("Level").Value = 6;
+            Host.Stats.FindChild("PowerUpsUsed").Get<BrareRix.Components.ISelectedPowerUps>().PowerUps = new[] { "Shield", "", "Heal", "", "", "" };
+            GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("GameSceneWithBrareRix");
+            InitBrareRixScript init = StageScene.Build();
+            Assert.Equal("Heal", GameObject.Find("Slot2").GetComponent<PowerUpButtonBehaviour>().PowerUpName);
             StageScene.UntilDead(init);
+            init.manager.GetPowerUpManager().GetPowerUpByName("Heal").actualCoolDown = 10f;
             int alive = init.manager.GetMonsterList().Count;
             init.manager.GetHero().ChangeCoins(-30);
             Host.Tap(new Vector3(0, 10, 0));
@@ -123,6 +129,7 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.False(init.DieDialog.active);
             Assert.Equal(1, init.manager.continueTimesUsed);
+            Assert.Equal(0f, init.manager.GetPowerUpManager().GetPowerUpByName("Heal").actualCoolDown);
             Host.RunFrames(40);
             Assert.True(init.manager.GetMonsterList().Count < alive);
         }

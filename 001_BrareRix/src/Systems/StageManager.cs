@@ -140,17 +140,13 @@ namespace BrareRix.Systems
 
         }
 
-        /// <summary>
-        /// Assumes powerUpsNumber does not exceed selectedPowerUps length and that those slots are
-        /// non-null.
-        /// </summary>
         public void ContinueGame()
         {
             // Restart all powerups
             for (int i = 0; i < powerUpManager.powerUpsNumber; i++)
             {
-                selectedPowerUps[i].ForceDeactivate();
-                selectedPowerUps[i].FastReload();
+                powerUpManager.GetPowerUps()[i].ForceDeactivate();
+                powerUpManager.GetPowerUps()[i].FastReload();
             }
             // Slash Hero damage mod 
             hero.ChangeEnemyDamage(0f);
