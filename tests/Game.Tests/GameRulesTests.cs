@@ -181,7 +181,7 @@ namespace Game.Tests
             Assert.False(powerUps.ActivatePowerUp("Slow"));
             Assert.Equal(1, slow.usageNumber);
             EngineHost.Reset("Test");
-            for (int i = 0; i < 130; i++) { EngineHost.RunFrame(Host.Frame); powerUps.Update(); }
+            for (int i = 0; i < 4; i++) { EngineHost.RunFrame(0.5f); powerUps.Update(); }
             Assert.Equal(1f, hero.GetEnemySpeed());
             Assert.True(slow.actualCoolDown > 0);
 

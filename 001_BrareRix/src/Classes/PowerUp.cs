@@ -29,11 +29,12 @@ namespace BrareRix.Classes {
 		public enum ACTION_TRIGGER { ON_HERO_ATTACK, ON_ACTIVATE }
 		
 		/// <summary>
-		/// The icon parameter is not stored, and isActive starts false.
+		/// isActive starts false.
 		/// </summary>
 		public PowerUp(string _name, string icon, int activation, float _cooldown, float _duration, List<IMod> mods)
 		{
 			name = _name;
+			this.icon = icon;
 			cooldown = _cooldown;
 			duration = _duration;
 			actualCoolDown = 0f;
@@ -82,8 +83,8 @@ namespace BrareRix.Classes {
 			{
 				actualDuration -= Time.deltaTime;
 				
-				// Deactivate needs the duration at or below zero, which holds here.
-				if(actualDuration < 0)
+				// Deactivate needs the duration at or below zero, so a countdown landing on zero ends too.
+				if(actualDuration <= 0)
 				{
 					Deactivate();
 				}
