@@ -5,7 +5,7 @@ using Talvovik.Mechanics;
 namespace BrareRix.Classes
 {
     /// <summary>
-    /// Sets the enemy damage factor; Unapply resets it to 1 rather than dividing out.
+    /// Multiplies the enemy damage factor in; Unapply divides it out.
     /// </summary>
     public class EnemyDamageMod : IMod
     {
@@ -19,16 +19,14 @@ namespace BrareRix.Classes
         public void Apply()
         {
             Hero heroe = StagePlay.GetStageManager().GetHero();
-            heroe.ChangeEnemyDamage(damage);
+            heroe.ChangeEnemyDamage(heroe.enemyDamage * damage);
         }
 
 
         public void Unapply()
         {
             Hero heroe = StagePlay.GetStageManager().GetHero();
-            // Resets to 1, so overlapping enemy damage mods cancel each other on the first
-            // unapply.
-            heroe.ChangeEnemyDamage(1);
+            heroe.ChangeEnemyDamage(heroe.enemyDamage / damage);
         }
     }
 }

@@ -80,8 +80,6 @@ namespace BrareRix.Classes {
 		}
 
         public Hero(int hHealth, float hActionRadius, int hKills, int hExperience, Vector3 hPosition, int dam, List<PowerUp> powerUps, int hCoins) {
-			// Max health is set but never used: the clamps below cap health at 100 whatever
-			// hHealth is.
 			maxHp = hp = hHealth;
 			baseActionRadius = hActionRadius;
 			actionRadiusModifier = 1f;
@@ -113,14 +111,14 @@ namespace BrareRix.Classes {
 		}
 		
 		/// <summary>
-		/// Clamped to 0..100. Example: 90 + 25 gives 100, yet the damage event reports only
+		/// Clamped to 0..maxHp. Example: 90 + 25 gives 100 for a 100 hp hero, yet the damage event reports only
 		/// negative changes.
 		/// </summary>
 		public void ChangeHealth (int modifier)
 		{
 			hp += modifier;
-			if (hp > 100) 
-				hp = 100;
+			if (hp > maxHp) 
+				hp = maxHp;
 
 			if (hp < 0)
 				hp = 0;
@@ -140,8 +138,8 @@ namespace BrareRix.Classes {
             if (modifier > 0) { hp += modifier; }else{hp += (int)(modifier * enemyDamage);}
 
 			
-			if (hp > 100) 
-				hp = 100;
+			if (hp > maxHp) 
+				hp = maxHp;
 			
 			if (hp < 0)
 				hp = 0;

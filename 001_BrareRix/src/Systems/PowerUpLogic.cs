@@ -82,8 +82,7 @@ namespace BrareRix.Systems
 
             int i;
 
-            // If no name matches, i ends at Length and the shift loop does nothing, but the last
-            // slot is still cleared.
+            // If no name matches, i ends at Length and nothing is shifted or cleared.
             for (i = 0; i < selectedPowerUps.Length; i++)
             {
                 if (selectedPowerUps[i] == powerUpEntity.Name)
@@ -98,7 +97,8 @@ namespace BrareRix.Systems
             {
                 selectedPowerUps[j-1] = selectedPowerUps[j];
             }
-            selectedPowerUps[selectedPowerUps.Length-1] = string.Empty;
+            if (i < selectedPowerUps.Length)
+                selectedPowerUps[selectedPowerUps.Length-1] = string.Empty;
 
             EntitySystem.FindEntity("Stats").FindChild("PowerUpsUsed").Get<ISelectedPowerUps>().PowerUps = selectedPowerUps;
         }
