@@ -48,7 +48,10 @@ namespace Game.Tests
             Assert.Null(parent.FindChild("Child"));
             Assert.Same(other, child.Parent);
             Assert.True(child.IsChildOf(other));
-            Assert.Equal(new[] { "child ADDED", "parent none>Parent", "component ADDED IStat", "component REMOVED IStat", "child REMOVED", "parent Parent>Other" }, events);
+            parent.Atach(child);
+            parent.DeatachChildren();
+            Assert.Null(child.Parent);
+            Assert.Equal(new[] { "child ADDED", "parent none>Parent", "component ADDED IStat", "component REMOVED IStat", "child REMOVED", "parent Parent>Other", "parent Other>Parent", "child ADDED", "child REMOVED", "parent Parent>none" }, events);
         }
 
         [Fact]
@@ -76,7 +79,7 @@ namespace Game.Tests
             Assert.False(RequirementSystem.check(new BaseRequirement("Coins", RuleType.ATLEAST, 4, 0), coins, out progress));
             Assert.Equal(0.75f, progress);
             Assert.True(RequirementSystem.check(new BaseRequirement("Coins", RuleType.ATLEAST, 3, 0), coins, out progress));
-            Assert.False(RequirementSystem.check(new BaseRequirement("Coins", RuleType.ATLEAST, 0, 0), coins));
+            Assert.True(RequirementSystem.check(new BaseRequirement("Coins", RuleType.ATLEAST, 0, 0), coins));
             Assert.True(RequirementSystem.check(new BaseRequirement("Coins", RuleType.RANGE, 3, 3), coins));
             Assert.False(RequirementSystem.check(new BaseRequirement("Coins", RuleType.RANGE, 4, 9), coins));
             Assert.False(RequirementSystem.check(new BaseRequirement("Coins", RuleType.PRESENT, 0, 0), null));
@@ -90,7 +93,8 @@ namespace Game.Tests
             Assert.Equal(0.75f, progress);
             Assert.Equal("Kills", Assert.Single(unmet).Stat);
             RequirementSystem.AddPresent(achievement, out requirement, "Missing");
-            Assert.False(RequirementSystem.check(achievement, stats, out unmet));
+            Assert.False(RequirementSystem.check(achievement, stats, out unmet, out progress));
+            Assert.Equal(0.5f, progress);
             Assert.True(RequirementSystem.check((IEntity)null, stats, out unmet));
         }
 

@@ -156,12 +156,8 @@ namespace Talvovik.EntitySystem
 
             foreach (IEntity child in collection)
             {
-                // Deatach already raises REMOVED for each child, so this loop raises a second
-                // REMOVED event for the same child.
+                // Deatach raises REMOVED for each child.
                 child.Parent = null;
-                
-                ChildChangedEventArgs args = new ChildChangedEventArgs(CollectionChangedEventArgs.ChangeType.REMOVED, child);
-                OnChildsChanged(args);
             }
 
             childsIndex.Clear();

@@ -32,8 +32,8 @@ namespace Talvovik.Mechanics
         public static bool checkAtLeast(IRequirement req, IStat stat, out float progression)
         {
             bool result = false;
-            // A MinValue of 0 or below returns false even when the stat exists. Progression then
-            // stays at 1 from checkPresent.
+            // A MinValue of 0 or below only needs the stat to reach it. Progression then stays at
+            // 1 from checkPresent.
             if (checkPresent(req, stat, out progression) && req.MinValue > 0)
             {
                 float value = (float)stat.Value;
@@ -44,6 +44,7 @@ namespace Talvovik.Mechanics
                 progression = Math.Min(progression, 1);
                 result = (value >= reqValue);
             }
+            else result = (stat != null && stat.Value >= req.MinValue);
             return result;
         }
 
@@ -61,8 +62,7 @@ namespace Talvovik.Mechanics
         }
 
         /// <summary>
-        /// Progress is a running mean over requirements whose stat exists. Missing stats fail but
-        /// are still counted in totalStats.
+        /// Progress is the mean over all requirements; a missing stat fails and counts as 0.
         /// </summary>
         public static bool check(IEntity req, IEntity stats, out ICollection<IRequirement> result, out float progress)
         {
@@ -114,7 +114,7 @@ namespace Talvovik.Mechanics
                             }
 
                             //Recalculo da progressão
-                            progression = (((progression * totalStats) + tmpProgression) / (totalStats+1));
+                            progression += tmpProgression;
 
                         }
                         else
@@ -134,7 +134,7 @@ namespace Talvovik.Mechanics
                 }
             }
 
-            progress = progression;
+            progress = totalStats > 0 ? progression / totalStats : 0;
             // se existir algum na lista de retorno não há stats suficiente para fazer a operação
             return result.Count <= 0;
         }
