@@ -51,12 +51,10 @@ public class LoaderSystem {
 			IDictionary<string, object>[] jsonArrayChilds = (IDictionary<string, object>[])jsonData["childs"];
 
 			ICollection<IEntity> childs = LoadMultipleEntity(jsonArrayChilds, currentEntity);
-			// Atachamos las entidades si estas se han creado
-			if(createdNow) {
-				foreach(IEntity child in childs) {
-					currentEntity.Atach(child);
-				}
-			} 
+			// Atachamos las entidades; Atach leaves a child that is already attached as it is
+			foreach(IEntity child in childs) {
+				currentEntity.Atach(child);
+			}
 		}
 		
 		// Creamos y cargamos los componentes
