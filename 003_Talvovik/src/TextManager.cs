@@ -24,7 +24,7 @@ public class TextManager : MonoBehaviour
 	{
 		IEntity textCategory = EntitySystem.FindEntity ("Texts").FindChild (textId);
 
-		if(textCategory != null)
+		if(textCategory != null && textCategory.FindChild (LocationManager.GetLang ()) != null)
 		{
 			return textCategory.FindChild (LocationManager.GetLang ()).Get<IDescription> ().Text;
 		}

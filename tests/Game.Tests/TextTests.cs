@@ -23,6 +23,9 @@ namespace Game.Tests
                 display.numberOfLetters = 20;
                 EngineHost.RunFrame(Host.Frame);
                 Assert.Equal("Toca el botó Curar\nper recuperar vida", text.GetComponent<TextMesh>().text);
+                Talvovik.EntitySystem.IEntity level = Talvovik.EntitySystem.EntitySystem.FindEntity("Texts").FindChild("Level");
+                level.Deatach(level.FindChild("CA"));
+                Assert.Equal(string.Empty, TextManager.GetTranslatedText("Level"));
                 Application.systemLanguage = SystemLanguage.French;
                 Assert.Equal("Level", TextManager.GetTranslatedText("Level"));
                 Assert.Equal(string.Empty, TextManager.GetTranslatedText("NoSuchText"));
