@@ -590,7 +590,8 @@ namespace UnityEngine
             return Input.GetMouseButtonDown(0) && position.Contains(new Vector2(mouse.x, Screen.height - mouse.y));
         }
 
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        /// <summary>Like Unity's, a label needs a style.</summary>
+        public static void Label(Rect position, string text, GUIStyle style) { if (style == null) throw new NullReferenceException("style"); }
 
         public static string TextArea(Rect position, string text, int maxLength) { return text; }
     }

@@ -13,6 +13,7 @@ public class FPSMonitor : MonoBehaviour
 		fpsCount = 0;
 		fpsResult = 0;
 		elapsedTime = 0;
+		style = new GUIStyle();
 
 		float ratio = (float)Screen.height/(float)Screen.width;
 		if(ratio > 1.6f)
