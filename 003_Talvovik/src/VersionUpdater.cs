@@ -39,6 +39,11 @@ public class VersionUpdater
 			50 + (EntitySystem.FindEntity("Stats").FindChild("Level").Get<IStat>().Value * 10);
 
 		// Set version to 120
+		if(EntitySystem.FindEntity("Stats").FindChild("Version") == null)
+		{
+			IStat version;
+			StatSystem.Add(EntitySystem.FindEntity("Stats"), out version, "Version", 120);
+		}
 		EntitySystem.FindEntity("Stats").FindChild("Version").Get<IStat>().Value = 120;
 
 		if(EntitySystem.FindEntity("Stats").FindChild("PowerUpsUsed") == null)

@@ -87,6 +87,10 @@ namespace Game.Tests
             Host.Stat("Coins").Value = 999;
             Assert.False(VersionUpdater.UpdateVersion());
             Assert.Equal(999, Host.Stat("Coins").Value);
+
+            Host.Stats.Deatach(Host.Stats.FindChild("Version"));
+            Assert.True(VersionUpdater.UpdateVersion());
+            Assert.Equal(120, Host.Stat("Version").Value);
         }
     }
 }
