@@ -61,9 +61,10 @@ namespace Game.Tests
             LoaderSystem loader = new LoaderSystem();
             loader.AddType(typeof(IStat), typeof(BaseStat));
             loader.Load("[{\"id\":\"Save\",\"childs\":[{\"id\":\"A\",\"components\":{\"IStat\":{\"Value\":1}}},{\"id\":\"B\",\"components\":{\"IStat\":{\"Value\":2}}}]}]");
-            loader.Load("{\"id\":\"Save\",\"childs\":[{\"id\":\"B\",\"components\":{\"IStat\":{\"Value\":5}}}]}");
+            loader.Load("{\"id\":\"Save\",\"childs\":[{\"id\":\"B\",\"components\":{\"IStat\":{\"Value\":5}}},{\"id\":\"C\",\"components\":{\"IStat\":{\"Value\":7}}}]}");
             IEntity save = EntitySystem.FindEntity("Save");
-            Assert.Equal(2, save.childCount);
+            Assert.Equal(3, save.childCount);
+            Assert.Equal(7, save.FindChild("C").Get<IStat>().Value);
             Assert.Equal(1, save.FindChild("A").Get<IStat>().Value);
             Assert.Equal(5, save.FindChild("B").Get<IStat>().Value);
             Assert.Throws<KeyNotFoundException>(() => loader.Load("{\"id\":\"X\",\"components\":{\"IReward\":{\"Value\":1}}}"));
@@ -129,6 +130,17 @@ namespace Game.Tests
                 Assert.False(UnlockSystem.unlock(null, stats, out unpaid));
                 Assert.True(ConsumableSystem.Do(null, stats, out unpaid));
                 Assert.False(ConsumableSystem.Do(item, null, out unpaid));
+
+                IReward reward = new BaseReward("Owned/Item");
+                reward.Value = 5;
+                reward.RewardType = RewardType.FIXED;
+                RewardSystem.applyReward(reward, stats);
+                Assert.Equal(5, stats.FindChild("Owned").FindChild("Item").Get<IStat>().Value);
+                reward.RewardType = RewardType.CHANCE;
+                reward.Chance = 0f;
+                RewardSystem.applyReward(reward, stats);
+                Assert.Equal(5, stats.FindChild("Owned").FindChild("Item").Get<IStat>().Value);
+                Assert.Equal(2, rewarded.Count);
             }
             finally
             {

@@ -26,6 +26,7 @@ namespace Talvovik.Mechanics
 		public BaseReward(string stat) 
 		{
 			Stat = stat;
+			RewardType = RewardType.INC;
 		}
 		
 		public string Stat 

@@ -7,6 +7,7 @@ namespace Talvovik.Mechanics
 	{
 		
 	    private static Action<RewardEventArgs> notify;
+	    private static readonly Random random = new Random();
 	    public static event Action<RewardEventArgs> OnReward {
 			add {
 				notify += value;
@@ -32,14 +33,23 @@ namespace Talvovik.Mechanics
 		}
 
 		/**
-	     * Depending on the reward type it sets, increments, ..., to the value. Then it has to notify the new value to the
+	     * Depending on the reward type it sets, increments, increments by a random amount from the value to the max value,
+	     * or increments with the given chance, to the value. Then it has to notify the new value to the
 	     * applyRewards function.
 	     */
 		public static void applyReward(IReward reward, IEntity targetStats) 
 		{
 			IStat stat = getStatOrCreate(targetStats, reward.Stat);
 
-			stat.Value += reward.Value;
+			switch (reward.RewardType)
+			{
+				case RewardType.FIXED: stat.Value = reward.Value; break;
+				case RewardType.INC: stat.Value += reward.Value; break;
+				case RewardType.RANGE: stat.Value += random.Next(reward.Value, reward.MaxValue + 1); break;
+				case RewardType.CHANCE:
+					if (random.NextDouble() >= reward.Chance) return;
+					stat.Value += reward.Value; break;
+			}
 			if ( notify != null )
 			{
 				notify(new RewardEventArgs(reward, stat));
