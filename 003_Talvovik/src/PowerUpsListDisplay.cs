@@ -324,7 +324,7 @@ public class PowerUpsListDisplay : MonoBehaviour {
                         }
                     }
                     if (!listContainsItem)
-                        powerUpList.Add(GetBasePowerUpName(pw.Name));
+                        powerUpList.Add(pw.Name);
                 }
             }
         }
@@ -367,8 +367,8 @@ public class PowerUpsListDisplay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Marks the button selected if any used slot holds the same base power-up, and stops at the
-    /// first such slot.
+    /// Marks the button of an owned power-up selected if any used slot holds the same base
+    /// power-up, and stops at the first such slot.
     /// </summary>
     public void SetSelectedButton(GameObject go, IEntity powerUpEntity)
     {
@@ -378,7 +378,8 @@ public class PowerUpsListDisplay : MonoBehaviour {
         // when no slot matches.
         for (int i = 0; i < pwUsedList.Length; i++)
         {
-            if ((pwUsedList[i] != string.Empty) && ( GetBasePowerUpName(pwUsedList[i]) == GetBasePowerUpName(powerUpEntity.Name) ))
+            if ((pwUsedList[i] != string.Empty) && ( GetBasePowerUpName(pwUsedList[i]) == GetBasePowerUpName(powerUpEntity.Name) )
+                && EntitySystem.FindEntity("Stats").FindChild("PowerUpAchievements").FindChild(powerUpEntity.Name).Get<IStat>() != null)
             {
                 iconGo.renderer.materials[2].color = new Color(1, 1, 1, 0.6f); // ATRIBUTO DE INSPECTOR "Selected"
                 iconGo.GetComponent<PowerUpSelectionButtonBehaviourUltra>().powerUpEnabled = true;

@@ -12,10 +12,11 @@ namespace Game.Tests
         private static readonly Vector3 BuyButtonPosition = new Vector3(2.47f, 29.74f, -5.28f);
 
         /// <summary>A start at stored level 5, then the selection scene and its objects; the list is built when PowerUpWindowManager is switched on.</summary>
-        private static void OpenSelectionScreen()
+        private static void OpenSelectionScreen(System.Action changeData = null)
         {
             Host.StartGame();
             Host.Stat("Level").Value = 5;
+            if (changeData != null) changeData();
             GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("PowerUpSelectionScene");
             Host.TouchCamera(50f);
             foreach (string text in new[] { "Description", "SelectedPowerUpsDescription", "PlayerCoins" }) new GameObject(text).AddComponent<TextMesh>();
@@ -106,6 +107,23 @@ namespace Game.Tests
             Assert.Equal(100, Host.Stat("Coins").Value);
             Assert.NotNull(Host.Stats.FindChild("PowerUpAchievements").FindChild("WrathOfGod").Get<IStat>());
             Assert.Null(GameObject.Find("PowerUpWindowManager"));
+        }
+
+        [Fact]
+        public void AnEquippedPowerUpsBuyableEvolutionIsListedUnderItsOwnNameAndLeavesTheSelectionAlone()
+        {
+            OpenSelectionScreen(() =>
+            {
+                EntitySystem.FindEntity("PowerUps").FindChild("Heal2").Get<IPowerUp>().InApp = true;
+                IConsumable price;
+                ConsumableSystem.Add(EntitySystem.FindEntity("PowerUps").FindChild("Heal"), out price, "Coins", 200);
+                EntitySystem.FindEntity("AchievementsHeroStats").FindChild("Heal2").FindChild("LevelStat").Get<IRequirement>().MinValue = 5;
+                Host.Stats.FindChild("PowerUpsUsed").Get<ISelectedPowerUps>().PowerUps = new[] { "Heal", "", "", "", "", "" };
+            });
+
+            Assert.True(Entry("Heal2").isPurchaseable);
+            Assert.False(GameObject.Find("Heal2").transform.FindChild("PowerUpIcon").GetComponent<PowerUpSelectionButtonBehaviourUltra>().powerUpEnabled);
+            Assert.Equal("Heal", Selected[0]);
         }
 
         [Fact]
