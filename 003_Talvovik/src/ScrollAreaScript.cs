@@ -45,6 +45,7 @@ public class ScrollAreaScript : MonoBehaviour
     private Vector2 textScaleTop;
     private Vector2 textScaleMiddle;
     private Vector2 textScaleBottom;
+    private bool textScalesRead;
 
     private InputBehaviour TouchArea;
 
@@ -91,10 +92,14 @@ public class ScrollAreaScript : MonoBehaviour
             ScrollBackground.localPosition = new Vector3(0, -ScrollTopHeight, 0);
             ScrollBackgroundBottom.localPosition = new Vector3(0, ScrollBottomHeight - Mathf.Max(size, ScrollHeight), 0);
 
-            
-            textScaleTop = BackgroundTopMesh.material.mainTextureScale;
-            textScaleMiddle = BackgroundMesh.material.mainTextureScale;
-            textScaleBottom = BackgroundBottomMesh.material.mainTextureScale;
+            // The tiling is read once: after the first enable the materials hold the scaled one.
+            if (!textScalesRead)
+            {
+                textScaleTop = BackgroundTopMesh.material.mainTextureScale;
+                textScaleMiddle = BackgroundMesh.material.mainTextureScale;
+                textScaleBottom = BackgroundBottomMesh.material.mainTextureScale;
+                textScalesRead = true;
+            }
 
             // Clamped only after the scales are set and before it becomes a divisor, so the
             // texture tiling never divides by zero or a tiny width.
@@ -111,8 +116,9 @@ public class ScrollAreaScript : MonoBehaviour
             current = top;
             bottom = TouchArea.transform.localScale.y;
             // The furthest scroll offset is the content height plus the bottom margin minus the
-            // visible height, never below 0.
-            maxTop = Mathf.Max(ScrollBackground.localScale.y + MarginBottom - bottom, 0);
+            // visible height, never below 0; the background follows the rows already added.
+            maxTop = Mathf.Max(size + MarginBottom - bottom, 0);
+            resizeBackground();
 
             //Initialize events
             TouchArea.onDown += onDown;
@@ -151,6 +157,7 @@ public class ScrollAreaScript : MonoBehaviour
         {
             scrolling = true;
             scrollVelocity = 0f;
+            moveTime = Time.time;
         }
     }
 
@@ -168,8 +175,8 @@ public class ScrollAreaScript : MonoBehaviour
         {
             scrolling = true;
             deltaY = deltaPos.y;
-            // On the first drag moveTime is still 0, so it is seeded here to avoid a huge first
-            // deltaTime.
+            // A press sets moveTime, so a gesture's first drag is timed from its press; with no
+            // press yet it is seeded here to avoid a huge first deltaTime.
             if (moveTime <= 0)
             {
                 moveTime = Time.time;
@@ -203,11 +210,15 @@ public class ScrollAreaScript : MonoBehaviour
         if (Mathf.Abs(deltaY) > 0.1f && deltaTime > 0)
         {
             scrollVelocity = deltaY / deltaTime;
-            // Only upward flicks are capped; a NaN speed becomes the upward maximum.
+            // Flicks are capped both ways; a NaN speed becomes the upward maximum.
             if (float.IsNaN(scrollVelocity) || scrollVelocity > maxVelocity
             )
             {
                 scrollVelocity = maxVelocity;
+            }
+            else if (scrollVelocity < -maxVelocity)
+            {
+                scrollVelocity = -maxVelocity;
             }
         }
         else
@@ -362,12 +373,12 @@ public class ScrollAreaScript : MonoBehaviour
         }
         rowCount = 0;
         current = top;
-        // Subtracting the current size brings it back to exactly 0, below its starting -0.5.
-        resize(-size);
+        // Brings the size back to its starting -0.5.
+        resize(-0.5f - size);
         resizeBackground();
-        // A zero drag writes the reset offset to the transform; it also leaves scrolling true
-        // until the next release.
+        // A zero drag writes the reset offset to the transform; scrolling is then off again.
         onDrag(0, Vector3.zero);
+        scrolling = false;
     }
 
 }

@@ -7,7 +7,7 @@ namespace Game.Tests
     public class InformationTests
     {
         [Fact]
-        public void TheInformationRowsScrollWhenARowIsDragged()
+        public void TheInformationRowsScrollToTheEndWhenARowIsFlickedAlsoAfterTheListIsSwitchedOffAndOn()
         {
             Host.StartGame();
             GameObject.Find("PersistentObject").GetComponent<SceneManager>().StartScene("InformationScene");
@@ -36,6 +36,11 @@ namespace Game.Tests
             EngineHost.RunFrame(Host.Frame);
             Assert.Equal(area.transform, GameObject.Find("Info5").transform.parent);
             Assert.Same(touch.GetComponent<InputBehaviour>(), GameObject.Find("Info1").transform.FindChild("Button").GetComponent<InputBehaviour>().parent);
+            Material middle = area.transform.FindChild("ScrollBackgroundMiddle").FindChild("PlaneMesh").renderer.material;
+            Vector2 tiling = middle.mainTextureScale;
+            scroller.enabled = false;
+            scroller.enabled = true;
+            Assert.Equal(tiling.y, middle.mainTextureScale.y);
 
             Vector3 row1 = GameObject.Find("Info1").transform.position;
             EngineHost.SetMouse(Host.ScreenPoint(row1), true);
@@ -44,8 +49,8 @@ namespace Game.Tests
             EngineHost.RunFrame(Host.Frame);
             EngineHost.SetMouse(Host.ScreenPoint(row1 + new Vector3(0, 6, 0)), false);
             Host.RunFrames(30);
-            Assert.Equal(6f, area.transform.localPosition.y, 3);
-            Assert.Equal(row1.y + 6f, GameObject.Find("Info1").transform.position.y, 3);
+            Assert.Equal(20.5f, area.transform.localPosition.y, 3);
+            Assert.Equal(row1.y + 20.5f, GameObject.Find("Info1").transform.position.y, 3);
         }
 
         [Fact]
