@@ -145,11 +145,14 @@ public class ScrollAreaScriptOld : MonoBehaviour
     {
         scrolling = false;
 
-        // Below the threshold the previous velocity is kept, so an old flick can resume after a
-        // small drag.
+        // Below the threshold the release has no inertia.
         if (Mathf.Abs(deltaY) > 0.1 && deltaTime > 0)
         {
             scrollVelocity = deltaY / deltaTime;
+        }
+        else
+        {
+            scrollVelocity = 0f;
         }
         timeTouchPhaseEnded = Time.time;
     }
@@ -273,8 +276,9 @@ public class ScrollAreaScriptOld : MonoBehaviour
         current = top;
         // Subtracting the current size returns it to 0 and recomputes the limit.
         resize(-size);
-        // A zero drag writes the reset offset to the transform.
+        // A zero drag writes the reset offset to the transform; scrolling is then off again.
         onDrag(0, Vector3.zero);
+        scrolling = false;
     }
 
 }
