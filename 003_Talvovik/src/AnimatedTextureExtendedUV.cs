@@ -59,7 +59,7 @@ public class AnimatedTextureExtendedUV : MonoBehaviour
 		index = (int)(time * fps );
 		
 		// Increase time tracking.
-		time += Time.deltaTime * 10;
+		time += Time.deltaTime;
 		
 		// Size of every cell, in u,v format.
 		float sizeX = 1.0f / colCount;
