@@ -34,9 +34,9 @@ public class CarrouselDisplay : MonoBehaviour {
 			transform.localPosition = transform.localPosition - ( Vector3.right * (Time.deltaTime * moveSpeed ));
 		}
 
-		// On crossing either limit it reverses direction. It moves to back when turning back and
-		// to front when turning forward.
-		if(transform.localPosition.x > maxPosition || transform.localPosition.x < minPosition )
+		// Beyond a limit while moving towards it, it reverses direction. It moves to back when
+		// turning back and to front when turning forward.
+		if((transform.localPosition.x > maxPosition && haciaUnLado) || (transform.localPosition.x < minPosition && !haciaUnLado))
 		{
 			if(haciaUnLado)
 			{

@@ -25,7 +25,7 @@ public class EntitySystemSetUp : MonoBehaviour
 		if (UpdateEntitySystem)
 		{
 			IEntity entity = EntitySystem.FindEntity (EntityName);
-			if (entity != null)
+			if (entity != null && entity.Get (ComponentTypeName) != null)
 			{
 				IEntityComponent component = entity.Get (ComponentTypeName);
 
@@ -50,7 +50,8 @@ public class EntitySystemSetUp : MonoBehaviour
 				}
 			}
 
-			// Reset even when the entity is not found, so a bad name does not retry every frame.
+			// Reset even when the entity or its component is not found, so a bad name does not retry
+			// every frame.
 			UpdateEntitySystem = false;
 		}
 	}

@@ -47,7 +47,7 @@ public class HeroState : MonoBehaviour {
 			
 			heroPosition = "heroeLeft";
 			
-		}else if( position.y > 0.0f) //Back
+		}else if( vectordif.y > 0.0f) //Back
 		{
 			if(angle <= 60.0f){
 				

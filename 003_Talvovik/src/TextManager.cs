@@ -49,15 +49,15 @@ public class TextManager : MonoBehaviour
 
 				if (newlinePosition >= 0)
 				{
-					i = i - maxSize + newlinePosition + 1;
+					// The newline's index plus maxSize, as a break at wordEnd gives below.
+					i = (i - maxSize + newlinePosition + 1) + maxSize;
 				}
 				else
 				{
 					// "9999 56789"; // 9 = any character except space
 					s = s.Substring(0, wordEnd) + "\n" + nextLineStart;
+					i = wordEnd + maxSize;
 				}
-
-				i = wordEnd + maxSize;
 			}
 			else
 			{

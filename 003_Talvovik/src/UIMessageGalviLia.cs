@@ -42,6 +42,11 @@ public class UIMessageGalviLia : MonoBehaviour {
                     this.onTimerExpire(this.gameObject);
                 }
             }
+            // A message that is not destroyed by its timer stops counting at zero.
+            else if (this.timerTimeSeconds == 0)
+            {
+                this.timerSet = false;
+            }
 
         }
 	}

@@ -74,11 +74,11 @@ namespace Talvovik.Achievement.Publishers
 				PendingAchievement pa = new PendingAchievement();
 				pa.achievement = badge;
 				pa.progress = progress;
-				// Only the first report per badge name is queued, and later values are dropped.
-				// For example, 0.2 then 0.8 replays 0.2.
-				if(!pendingAchievements.ContainsKey(badge.Name))
+				// One report per badge name is queued, the highest. For example, 0.2 then 0.8
+				// replays 0.8.
+				if(!pendingAchievements.ContainsKey(badge.Name) || pendingAchievements[badge.Name].progress < progress)
 				{
-					pendingAchievements.Add(badge.Name,pa);
+					pendingAchievements[badge.Name] = pa;
 				}
 			}
 		}
