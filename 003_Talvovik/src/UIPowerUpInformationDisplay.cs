@@ -10,6 +10,12 @@ using UnityEngine;
 /// </summary>
 public class UIPowerUpInformationDisplay : MonoBehaviour 
 {
+	// The requirement label's place in the scene, for a power with no buy button beside it.
+	Vector3 levelRequirementPosition;
+
+	void Awake () {
+		levelRequirementPosition = transform.FindChild("LevelRequirementText").transform.localPosition;
+	}
 
 	/// <summary>
 	/// Start this instance.
@@ -95,6 +101,7 @@ public class UIPowerUpInformationDisplay : MonoBehaviour
 			else
 			{
 				// Without a buy button the label splits across two lines to fit the slot.
+				transform.FindChild("LevelRequirementText").transform.localPosition = levelRequirementPosition;
 				transform.FindChild("LevelRequirementText").GetComponent<TextMesh>().text = TextManager.GetTranslatedText("Level") + "\n" + (go.GetComponent<UIPowerUpSelectionUltraDisplay>().requirementLevel + 1).ToString();
 			}
 		}
