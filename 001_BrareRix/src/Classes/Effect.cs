@@ -32,8 +32,7 @@ namespace BrareRix.Classes
 		public static Effect SetEffect ()
 		{
 			// Zero duration, stat "hp", amount 5, triggered on attack.
-			Effect e = new Effect(0,"hp",5,0);
-			return e;
+			return new Effect(0,"hp",5,0);
 
 		}
 }

@@ -176,10 +176,10 @@ namespace BrareRix.Systems
 
                 if (efect.StatId == "HeroHp")
                 {
-                    return new HeroHpMod((int)efect.Inc);
+                    return new HeroHpMod(efect.Inc);
                 }
             }
-            return new HeroHpMod((int)0);
+            return new HeroHpMod(0);
         }
     }
 }
