@@ -14,7 +14,7 @@ namespace BrareRix.Systems
         private static int MONSTER_ATTACK_DISTANCE = 1;
         private static Vector3 direction;
         private static float speed;
-        private static float heroSpeed;
+        private static float enemySpeed;
         private static Monster monster;
         private static int monstersNumber;
         private static float xdir;
@@ -23,8 +23,8 @@ namespace BrareRix.Systems
         private static float x2dir;
         private static float y2dir;
         private static float z2dir;
-        private static float sqrDir;
-        private static float sqr2Dir;
+        private static float distance;
+        private static float sqrDistance;
 
         #endregion
         
@@ -37,9 +37,9 @@ namespace BrareRix.Systems
         #region methods
 
         // Moves all monsters towards their position
-        public static void MoveMonsters(IList<Monster> monsterList, Hero hero, float ms)
+        public static void MoveMonsters(IList<Monster> monsterList, Hero hero, float deltaTime)
         {
-            heroSpeed = hero.GetEnemySpeed();
+            enemySpeed = hero.GetEnemySpeed();
             monstersNumber = monsterList.Count;
             // The count is cached, so removals decrement both i and monstersNumber to keep
             // iteration aligned.
@@ -52,10 +52,10 @@ namespace BrareRix.Systems
                 x2dir = xdir * xdir;
                 y2dir = ydir * ydir;
                 z2dir = zdir * zdir;
-                sqr2Dir = x2dir + y2dir + z2dir;
+                sqrDistance = x2dir + y2dir + z2dir;
                 // Compares squared distances to avoid a square root; with distance 1, a monster at
                 // 0.9 units attacks.
-                if (sqr2Dir < MONSTER_ATTACK_DISTANCE * MONSTER_ATTACK_DISTANCE) // if monster is near hero
+                if (sqrDistance < MONSTER_ATTACK_DISTANCE * MONSTER_ATTACK_DISTANCE) // if monster is near hero
                 {
                     MonsterAttack(hero, monster.damage);
                     // A monster that reaches the hero deals its damage once and is removed rather
@@ -66,15 +66,15 @@ namespace BrareRix.Systems
                 }
                 else
                 {
-                    // sqr2Dir is at least 1 here, so the division never hits zero.
-                    sqrDir = Mathf.Sqrt(sqr2Dir);
-                    xdir = xdir / sqrDir;
-                    ydir = ydir / sqrDir;
-                    zdir = zdir / sqrDir;
+                    // sqrDistance is at least 1 here, so the division never hits zero.
+                    distance = Mathf.Sqrt(sqrDistance);
+                    xdir = xdir / distance;
+                    ydir = ydir / distance;
+                    zdir = zdir / distance;
 
                     // Step length scales with frame time, monster speed and the hero's global
                     // enemy-speed factor.
-                    speed = ms * (float)monster.speed * heroSpeed;
+                    speed = deltaTime * (float)monster.speed * enemySpeed;
                     monster.position.x = monster.position.x + (xdir * speed);
                     monster.position.y = monster.position.y + (ydir * speed);
                     monster.position.z = monster.position.z + (zdir * speed);
