@@ -229,9 +229,9 @@ namespace BrareRix.Classes {
 		/// <summary>
 		/// Replaces the factor instead of multiplying it.
 		/// </summary>
-		public void ChangeEnemyDamage (float enemy)
+		public void ChangeEnemyDamage (float factor)
 		{
-			enemyDamage = enemy;
+			enemyDamage = factor;
 		}
 
 		public int GetExperience ()

@@ -164,8 +164,8 @@ namespace BrareRix.Systems
         public void DoContinueAttack()
         {
             // BOOST HERO ACTION RADIUS
-            float actionRadiusTest = hero.actionRadiusModifier;
-            float damageTest = hero.damageModifier;
+            float savedActionRadiusModifier = hero.actionRadiusModifier;
+            float savedDamageModifier = hero.damageModifier;
 
             hero.actionRadiusModifier = 12.5f;
             hero.damageModifier = 3;
@@ -174,8 +174,8 @@ namespace BrareRix.Systems
             HeroAttack(Vector3.zero);
 
             // VOLVER VALORES ORIGINALES
-            hero.actionRadiusModifier = actionRadiusTest;
-            hero.damageModifier = damageTest;
+            hero.actionRadiusModifier = savedActionRadiusModifier;
+            hero.damageModifier = savedDamageModifier;
 
             // INICIAR JUEGO DE NUEVO
             hero.ChangeEnemyDamage(1f);

@@ -185,13 +185,13 @@ namespace BrareRix.Systems
                 float meanDistance = clusterAngleRange == 1 ? 71 : 125.5f;
                 meanDistance = clusterAngleRange == 3 ? 71 : meanDistance;
 
-                int actionRadios = (int)(meanDistance / 2.0f);
+                int clusterRadius = (int)(meanDistance / 2.0f);
 
                 // Overwrites the distance computed above, so every cluster sits at radius 34
                 // (integer division of 1882 by 55).
-                actionRadios = 1882 / 55;
+                clusterRadius = 1882 / 55;
 
-                clusterPosition = new Vector3(actionRadios * Mathf.Cos(angle * Mathf.PI / 180.0f), actionRadios * Mathf.Sin(angle * Mathf.PI / 180.0f));
+                clusterPosition = new Vector3(clusterRadius * Mathf.Cos(angle * Mathf.PI / 180.0f), clusterRadius * Mathf.Sin(angle * Mathf.PI / 180.0f));
             }
 
             int randomAngle = random.Next(0,360);
