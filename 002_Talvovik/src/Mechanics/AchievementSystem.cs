@@ -38,7 +38,7 @@ namespace Talvovik.Mechanics
             }
 
             // pega os requisitos da conquista
-            ICollection<IRequirement> requirements = null; ;
+            ICollection<IRequirement> requirements = null;
 
             // verifica se a conquista sastisfaz os stats
             if (RequirementSystem.check(achievement, stats, out requirements))
@@ -121,7 +121,7 @@ namespace Talvovik.Mechanics
             }
 
             // pega os requisitos da conquista
-            ICollection<IRequirement> requirements = null; ;
+            ICollection<IRequirement> requirements = null;
             
             // verifica se a conquista sastisfaz os stats
             if (RequirementSystem.check(achievement, stats, out requirements))

@@ -25,7 +25,7 @@ namespace Talvovik.Mechanics
 
         public static bool checkPresent(IRequirement req, IStat stat, out float progression)
         {
-            progression = (float) (stat == null ? 0 : 1);            
+            progression = stat == null ? 0 : 1;            
             return stat != null;
         }
 
@@ -36,11 +36,11 @@ namespace Talvovik.Mechanics
             // 1 from checkPresent.
             if (checkPresent(req, stat, out progression) && req.MinValue > 0)
             {
-                float value = (float)stat.Value;
-                float reqValue = (float)req.MinValue;
+                float value = stat.Value;
+                float reqValue = req.MinValue;
                 // A value of 3 against a minimum of 4 gives 0.75. Values above the minimum are
                 // capped at 1, and negative values stay negative.
-                progression = value / (float)reqValue;
+                progression = value / reqValue;
                 progression = Math.Min(progression, 1);
                 result = (value >= reqValue);
             }
