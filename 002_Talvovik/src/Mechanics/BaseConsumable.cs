@@ -17,8 +17,7 @@ public class BaseConsumable : BaseRequirement, IEntityComponent, IConsumable
 
         public IRequirement AsRequirement()
         {
-            // As a requirement, a cost means the stat must hold at least MinValue. A MinValue of 0
-            // or below never passes checkAtLeast.
+            // As a requirement, a cost means the stat must hold at least MinValue.
             return new BaseRequirement(this.Stat, RuleType.ATLEAST, this.MinValue, 0);
         }
     }
