@@ -111,7 +111,7 @@ public class GalviliaDebugScreen : MonoBehaviour
 			int timesUsedToSet = 0;
 			if(int.TryParse(powerUpString, out timesUsedToSet))
 			{
-				bool hasError = false;
+				bool valueWritten = false;
 				// The power-up's Element picks which child of "PowerUpAchievements" holds its
 				// counters.
 				if(EntitySystem.FindEntity("PowerUps").FindChild(powerUpNameString) != null &&
@@ -123,12 +123,11 @@ public class GalviliaDebugScreen : MonoBehaviour
 					{
 						//At this point is correct
 						EntitySystem.FindEntity("Stats").FindChild("PowerUpAchievements").FindChild(pwrUpElement).FindChild("TimesUsed").Get<IStat>().Value = timesUsedToSet;
-						// Here, true means the value was written.
-						hasError = true;
+						valueWritten = true;
 					}
 				}
 
-				if(!hasError)
+				if(!valueWritten)
 				{
 					powerUpString = "ERROR";
 				}
@@ -150,7 +149,7 @@ public class GalviliaDebugScreen : MonoBehaviour
 			int timesUsedToSet = 0;
 			if(int.TryParse(powerUpString, out timesUsedToSet))
 			{
-				bool hasError = false;
+				bool valueWritten = false;
 				if(EntitySystem.FindEntity("PowerUps").FindChild(powerUpNameString) != null &&
 				   EntitySystem.FindEntity("PowerUps").FindChild(powerUpNameString).Get<IPowerUp>() != null )
 				{
@@ -160,11 +159,11 @@ public class GalviliaDebugScreen : MonoBehaviour
 					{
 						//At this point is correct
 						EntitySystem.FindEntity("Stats").FindChild("PowerUpAchievements").FindChild(pwrUpElement).FindChild("EnemiesKilled").Get<IStat>().Value = timesUsedToSet;
-						hasError = true;
+						valueWritten = true;
 					}
 				}
 				
-				if(!hasError)
+				if(!valueWritten)
 				{
 					powerUpString = "ERROR";
 				}
