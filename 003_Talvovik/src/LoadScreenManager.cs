@@ -11,15 +11,14 @@ public class LoadScreenManager : MonoBehaviour {
 		sceneManager = GameObject.Find("PersistentObject").GetComponent<SceneManager>();	
 	}
 	
-	private float milisecondsLoadScreen = 2.0f;
+	private float secondsLoadScreen = 2.0f;
 	
 	// Update is called once per frame
 	void Update () {
-		// Despite the name, this counts seconds: the load screen stays for 2 seconds. StartScene
-		// is called on every frame after that.
-		milisecondsLoadScreen -= Time.deltaTime;
+		// The load screen stays for 2 seconds. StartScene is called on every frame after that.
+		secondsLoadScreen -= Time.deltaTime;
 		
-		if (milisecondsLoadScreen < 0) {
+		if (secondsLoadScreen < 0) {
 			StartGame();
 		}
 	}
