@@ -68,16 +68,16 @@ public class UIMessageGalviLia : MonoBehaviour {
     }
 
     /// <summary>
-    /// The time is in seconds despite the parameter name; negative values leave the timer off.
+    /// The time is in seconds; negative values leave the timer off.
     /// </summary>
-    public void SetTimer(float ms, bool showTimer)
+    public void SetTimer(float seconds, bool showTimer)
     {
-        if (ms >= 0.0f)
+        if (seconds >= 0.0f)
         {
             this.showTimerText = showTimer;
             this.timerSet = true;
-            this.timerTime = ms;
-            this.timerTimeSeconds = (int)ms;
+            this.timerTime = seconds;
+            this.timerTimeSeconds = (int)seconds;
             UpdateTextTime(this.timerTimeSeconds.ToString());
         }
     }

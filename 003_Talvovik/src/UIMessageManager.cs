@@ -26,40 +26,40 @@ public class UIMessageManager : MonoBehaviour {
         UpdateMessagePositions();
     }
 
-    public GameObject CreateMessage(string prefabName, string messageText, float elapsedTime, bool showTimer)
+    public GameObject CreateMessage(string prefabName, string messageText, float timerSeconds, bool showTimer)
     {
         // Places new messages below ten message heights plus one per existing message.
-        return CreateMessage (prefabName, messageText, elapsedTime, showTimer, new Vector3(0, -MessageHeight * 10 - MessageHeight * this.messageList.Count, 0));
+        return CreateMessage (prefabName, messageText, timerSeconds, showTimer, new Vector3(0, -MessageHeight * 10 - MessageHeight * this.messageList.Count, 0));
     }
 
-    public GameObject CreateMessage(string prefabName, string messageText, float elapsedTime, bool showTimer, Vector3 position)
+    public GameObject CreateMessage(string prefabName, string messageText, float timerSeconds, bool showTimer, Vector3 position)
     {
-        GameObject go1 = null;
+        GameObject prefab = null;
         
         for (int i = 0; i < this.messagePrefabList.Count; i++)
         {
             if (this.messagePrefabList[i].name == prefabName)
             {
-                go1 = this.messagePrefabList[i];
+                prefab = this.messagePrefabList[i];
                 break;
             }
         }
 
-        if (go1 == null)
+        if (prefab == null)
         {
             return null;
         }
 
-        GameObject go2 = (GameObject) Instantiate(go1);
+        GameObject message = (GameObject) Instantiate(prefab);
 
-        go2.transform.position = position;
+        message.transform.position = position;
         
-        go2.GetComponent<UIMessageGalviLia>().SetText(messageText);
-        go2.GetComponent<UIMessageGalviLia>().SetTimer(elapsedTime, showTimer);
+        message.GetComponent<UIMessageGalviLia>().SetText(messageText);
+        message.GetComponent<UIMessageGalviLia>().SetTimer(timerSeconds, showTimer);
         // Expiry removes the message through this manager.
-        go2.GetComponent<UIMessageGalviLia>().onTimerExpire +=new UIMessageGalviLia.OnTimerExpire(RemoveMessage);
+        message.GetComponent<UIMessageGalviLia>().onTimerExpire +=new UIMessageGalviLia.OnTimerExpire(RemoveMessage);
 
-        return go2;
+        return message;
     }
 
     /// <summary>
