@@ -48,15 +48,15 @@ public class AchievementsDisplay : MonoBehaviour
 
 		// Rewards continue the same counter. If three badges were already shown, one more reward
 		// still goes through before the limit stops the loop.
-		foreach (RewardEventArgs poweup in GalviliaAchievementPublisher.Instance.ObtainedRewards)
+		foreach (RewardEventArgs rewardArgs in GalviliaAchievementPublisher.Instance.ObtainedRewards)
 		{
-			if(poweup.Reward.Entity.Name == "PowerUpReward")
+			if(rewardArgs.Reward.Entity.Name == "PowerUpReward")
 			{
 				go = (GameObject)(Instantiate (achievementPrefab, new Vector3(achievementPrefab.transform.position.x + achievementTreeChildren%3*15,achievementPrefab.transform.position.y - achievementRowOffset*11, achievementPrefab.transform.position.z), achievementPrefab.transform.rotation));
 				// The reward's parent name must match a power-up under "PowerUps" to find its
 				// icon.
-				go.renderer.materials [1].mainTexture = TextureManager.GetTexture("GameScreen/Icons/" + EntitySystem.FindEntity("PowerUps").FindChild(poweup.Reward.Entity.Parent.Name).Get<IPowerUp>().Icon);
-				go.transform.FindChild("DefaultText").GetComponent<TextMesh>().text = TextManager.WordWrap(TextManager.GetTranslatedText( poweup.Reward.Entity.Parent.Name ),17);
+				go.renderer.materials [1].mainTexture = TextureManager.GetTexture("GameScreen/Icons/" + EntitySystem.FindEntity("PowerUps").FindChild(rewardArgs.Reward.Entity.Parent.Name).Get<IPowerUp>().Icon);
+				go.transform.FindChild("DefaultText").GetComponent<TextMesh>().text = TextManager.WordWrap(TextManager.GetTranslatedText( rewardArgs.Reward.Entity.Parent.Name ),17);
 			}
 			achievementTreeChildren++;
 			if(achievementTreeChildren >= 3)

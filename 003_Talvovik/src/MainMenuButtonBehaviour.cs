@@ -33,13 +33,13 @@ public class MainMenuButtonBehaviour : MonoBehaviour
 	{
         renderer.material.mainTexture = botonPulsado;
 
-        GameObject gameObject = GameObject.Find("Gameplay");
+        GameObject gameplay = GameObject.Find("Gameplay");
 
         // When a Gameplay object is present, the running game is finished and its coin use
         // recorded before the scene switch.
-        if(gameObject != null){
-            gameObject.GetComponent<InitBrareRixScript>().manager.FinishGame();
-            GalviLiaAnalytics.RegisterCoinsUsed(gameObject.GetComponent<InitBrareRixScript>().manager);
+        if(gameplay != null){
+            gameplay.GetComponent<InitBrareRixScript>().manager.FinishGame();
+            GalviLiaAnalytics.RegisterCoinsUsed(gameplay.GetComponent<InitBrareRixScript>().manager);
             Debug.Log("Evento registrado");
         }
 
