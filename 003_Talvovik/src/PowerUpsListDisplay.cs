@@ -450,7 +450,7 @@ public class PowerUpsListDisplay : MonoBehaviour {
             go.renderer.materials = mats;
 
             GameObject txtSlotPrice = (GameObject)Instantiate(textPrefab, new Vector3(go.transform.position.x + 0.8f, go.transform.position.y, textPrefab.transform.position.z), go.transform.rotation);
-            txtSlotPrice.GetComponent<TextMesh>().text = ((IRequirement)(EntitySystem.FindEntity("Upgrades").FindChild("Slot").FindChild("Coins").Get<IConsumable>())).MinValue.ToString();
+            txtSlotPrice.GetComponent<TextMesh>().text = EntitySystem.FindEntity("Upgrades").FindChild("Slot").FindChild("Coins").Get<IConsumable>().MinValue.ToString();
         }
 
     }

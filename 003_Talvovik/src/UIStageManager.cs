@@ -201,9 +201,8 @@ public class UIStageManager
 		if (count != null)
 		{
 			count.objectCountDown = orcsRemainingDisplay.gameObject;
-			// The count is turned into a float by formatting it to a string and parsing it back.
-			count.ScaleMin = float.Parse(orcsRemainingDisplay.Value.ToString());
-			count.ScaleMax = float.Parse(remaining.ToString());
+			count.ScaleMin = orcsRemainingDisplay.Value;
+			count.ScaleMax = remaining;
 			count.setIniState();
 		}
 		else
