@@ -79,9 +79,6 @@ public class LoadManager {
 		// Uses the shared loader only to write JSON; types do not need to be registered for
 		// saving.
 		PlayerPrefs.SetString("GameStats", loader.GetJson(statsEntity));
-		LoaderSystem ls = new LoaderSystem();
-		ls.AddType(typeof(IStat), typeof(BaseStat));
-		ls.AddType(typeof(ISelectedPowerUps), typeof(SelectedPowerUps));
 		
 	}
 	

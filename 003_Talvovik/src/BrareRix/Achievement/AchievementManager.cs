@@ -57,7 +57,6 @@ namespace BrareRix.Achievement
 				// listener and are never reported.
 				if (achievement.Childs.Length > 0)
 				{
-					IRequirement requirement = achievement.Childs[0].Get<IRequirement>();
 					AchievementSystem.SetOnProgresiveAchievement(
 						achievement,
 						heroStats,
@@ -97,7 +96,6 @@ namespace BrareRix.Achievement
 				{
 					if (achievement.Childs.Length > 0)
 					{
-						IRequirement requirement = achievement.Childs[0].Get<IRequirement>();
 						AchievementSystem.SetOnProgresiveAchievement(
 							achievement,
 							heroPowerRoot,
