@@ -37,7 +37,6 @@ namespace BrareRix.Systems
             int divValue = monstersPerStage/500;
             
             int maxLevel = 24;
-            int maxStage = 5;
             
             currentStage.waves = new List<Wave> ();
             currentStage.waves = GenerateRandomWaves(divValue, monstersPerStage, lhc);
