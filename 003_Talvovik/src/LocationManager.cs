@@ -23,7 +23,7 @@ public class LocationManager {
             // back to "EN".
             if(availableLangs[sysLanguage]!=null)finalLang = availableLangs[sysLanguage];
             else finalLang = defaultLang;
-        }catch(System.Exception e){
+        }catch(System.Exception){
             finalLang = defaultLang;
         }
         return finalLang;

@@ -51,7 +51,6 @@ public class PowerUpsListDisplay : MonoBehaviour {
         // pwUsedList is the stored selection array itself; SetSelectedButton overwrites its
         // entries with the shown evolution's name.
         pwUsedList = EntitySystem.FindEntity("Stats").FindChild("PowerUpsUsed").Get<ISelectedPowerUps>().PowerUps;
-        IEntity statsAchievem = EntitySystem.FindEntity("Stats").FindChild("PowerUpAchievements");
 
         GameObject.Find("PlayerCoins").GetComponent<TextMesh>().text = EntitySystem.FindEntity("Stats").FindChild("Coins").Get<IStat>().Value.ToString();
         if ( EntitySystem.FindEntity("Stats").FindChild("Purchased").Get<IStat>().Value == 0 )
